@@ -7,7 +7,7 @@ namespace WebScanCapture
     {
         public static string GetKeyString()
         {
-            byte[] Key = new Byte[8] { 0, 0, 0, 0, 0, 0, 0, 0 };
+            byte[] Key = System.Text.ASCIIEncoding.ASCII.GetBytes("Wb5cAn7k");
             return System.Text.ASCIIEncoding.ASCII.GetString(Key);
         }
         public static string GetVectString()
