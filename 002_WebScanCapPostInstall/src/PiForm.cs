@@ -12,6 +12,7 @@ using System.Security.Cryptography.X509Certificates;
 using Microsoft.Win32;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
+using Keys = WebScanCapture.Keys;
 
 namespace WebScanCap_PostInstall {
     public partial class PiForm : Form
@@ -51,6 +52,15 @@ namespace WebScanCap_PostInstall {
 
         [DllImport("user32")]
         public static extern bool EnableMenuItem(IntPtr hMenu, uint itemId, uint uEnable);
+
+        //The steps build their image paths with '\', which Image.FromFile takes on Windows only
+        private static class Image
+        {
+            public static System.Drawing.Image FromFile(string filename)
+            {
+                return System.Drawing.Image.FromFile(filename.Replace('\\', Path.DirectorySeparatorChar));
+            }
+        }
 
 
 
@@ -1626,7 +1636,7 @@ namespace WebScanCap_PostInstall {
                     cmdProcess.Start();
 
                     StringBuilder StdOutToFile = new StringBuilder();
-                    while (!cmdProcess.HasExited)
+                    while (!cmdProcess.StandardOutput.EndOfStream)
                     {
                         StdOutToFile.Append(cmdProcess.StandardOutput.ReadToEnd());
                     }
@@ -1791,7 +1801,7 @@ namespace WebScanCap_PostInstall {
                 cmdProcess.Start();
 
                 StringBuilder StdOutToFile = new StringBuilder();
-                while (!cmdProcess.HasExited)
+                while (!cmdProcess.StandardOutput.EndOfStream)
                 {
                     StdOutToFile.Append(cmdProcess.StandardOutput.ReadToEnd());
                 }
@@ -2426,7 +2436,7 @@ namespace WebScanCap_PostInstall {
             cmdProcess.Start();
 
             StringBuilder StdOutToFile = new StringBuilder();
-            while (!cmdProcess.HasExited)
+            while (!cmdProcess.StandardOutput.EndOfStream)
             {
                 StdOutToFile.Append(cmdProcess.StandardOutput.ReadToEnd());
             }
@@ -2502,7 +2512,7 @@ namespace WebScanCap_PostInstall {
             cmdProcess.Start();
 
             StringBuilder StdOutToFile = new StringBuilder();
-            while (!cmdProcess.HasExited)
+            while (!cmdProcess.StandardOutput.EndOfStream)
             {
                 StdOutToFile.Append(cmdProcess.StandardOutput.ReadToEnd());
             }
