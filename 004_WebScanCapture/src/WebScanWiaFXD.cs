@@ -51,6 +51,52 @@ namespace WebScanCapture
             initMsg = msg;
         }
 
+        private void WebScanWiaFXD_Load(object sender, EventArgs e)
+        {
+            try {
+                this.Icon = new Icon(WebScanCS.discLogoPath);
+                openFileDialog1.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
+                openFileDialog1.Filter = "Image Files (*.bmp;*.jpg;*.gif;*.tif;*.png*;)|*.bmp;*.jpg;*.gif;*.tif;*.png*;|All files (*.*)|*.*";
+
+                // 200 dpi, the resolution the TWAIN FXD form scans at.
+                IMG_RESOLUTION = 200;
+
+                // wiaDeviceInfoList keeps each device at the same index as its combo entry, so
+                // SelectedIndex maps back to it. The WIA device list itself is 1-based. Nothing is
+                // selected, so Open needs a choice first.
+                wiaDeviceInfoList = new List<DeviceInfo>();
+                DeviceManager deviceManager = new DeviceManager();
+                for (int i = 1; i <= deviceManager.DeviceInfos.Count; i++) {
+                    DeviceInfo deviceInfo = deviceManager.DeviceInfos[i];
+                    wiaDeviceInfoList.Add(deviceInfo);
+                    wiaDevicesComboBox.Items.Add(deviceInfo.Properties["Name"].Value.ToString());
+                }
+
+                if (wiaDeviceInfoList.Count == 0) {
+                    MessageBox.Show("There are no WIA scanners attached to this system...");
+                }
+
+                // The host is told about success only after the device list is ready.
+                InitializeCompleteEventArgs omsg = new InitializeCompleteEventArgs();
+                omsg.m_bSuccess = true;
+                omsg.m_strInitReqStat = "WebScan WIA FXD initialized successfully.";
+                WebScanCaptureMain.OnInitializeComplete(this, omsg);
+
+            } catch (Exception ex) {
+                // On failure the host receives both a scan error (code 200) and a failed init
+                // notice, and then the form closes.
+                ScanErrorEventArgs err = new ScanErrorEventArgs();
+                err.m_nErr = 200;
+                err.m_strError = "Initialize Error: " + ex.Message;
+                WebScanCaptureMain.OnScanError(this, err);
+                InitializeCompleteEventArgs omsg = new InitializeCompleteEventArgs();
+                omsg.m_bSuccess = false;
+                omsg.m_strInitReqStat = "Initialize Error: " + ex.Message;
+                WebScanCaptureMain.OnInitializeComplete(this, omsg);
+                this.Close();
+            }
+        }
+
         private void openCloseButton_Click(object sender, EventArgs e)
         {
             if (this.openCloseButton.Text == "Open") {
@@ -465,6 +511,16 @@ namespace WebScanCapture
                     cropImageControl1.SetImage(image);
                 }
             }
+        }
+
+        /// <summary>
+        /// Sets the item property with this id (for example "6147", the horizontal resolution) to
+        /// the value. An id the item lacks, or a value it rejects, throws to the caller.
+        /// </summary>
+        private void SetWIAProperty(Properties properties, string id, int value)
+        {
+            Property property = properties[id];
+            property.Value = value;
         }
 
         /// <summary>
