@@ -1,3 +1,4 @@
+extern alias PostInstall;
 using System;
 using System.Diagnostics;
 using System.IO;
@@ -9,7 +10,7 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
 using Microsoft.Win32;
-using WebScanCap_PostInstall;
+using PostInstall::WebScanCap_PostInstall;
 using Xunit;
 
 public class PiFormTests : IDisposable

@@ -22,7 +22,7 @@ public static class Ui
     private static readonly BlockingCollection<Action> work = new BlockingCollection<Action>();
     /// <summary>Text of every message box closed so far, in order.</summary>
     public static readonly List<string> Boxes = new List<string>();
-    public static readonly string Bin = AppDomain.CurrentDomain.BaseDirectory;
+    public static readonly string Bin = Path.GetDirectoryName(typeof(Ui).Assembly.Location);
     public static readonly string Data = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "/WELSAVO/WebScan";
 
     static Ui()
