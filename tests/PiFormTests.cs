@@ -1,5 +1,7 @@
 extern alias PostInstall;
 using System;
+using System.Collections.Generic;
+using System.Reflection;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -54,18 +56,29 @@ public class PiFormTests : IDisposable
         File.Delete(NetshState);
     }
 
-    // As WebScanCapture's readers (Startup.GetOriginDomains, SetUpdateURL, the settings form) decrypt them.
-    static XmlNode Decrypt(string file)
+    // Through WebScanCapture's own readers: Startup's origin list and the tray's update URL.
+    static string[] ReadOrigins()
     {
-        var des = new DESCryptoServiceProvider();
-        des.Key = Encoding.ASCII.GetBytes(WebScanCapture.Keys.GetKeyString());
-        des.IV = Encoding.ASCII.GetBytes(WebScanCapture.Keys.GetVectString());
-        using (var stream = new CryptoStream(File.OpenRead(Config + "/" + file), des.CreateDecryptor(), CryptoStreamMode.Read))
-        {
-            var doc = new XmlDocument { XmlResolver = null };
-            doc.LoadXml(new StreamReader(stream).ReadToEnd());
-            return doc.FirstChild;
-        }
+        var startup = new WebScanCapture.Startup();
+        typeof(WebScanCapture.Startup).GetField("domainXmlPath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(startup, Config + "/domain.xml");
+        typeof(WebScanCapture.Startup).GetField("domainList", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(startup, new List<string>());
+        Ui.Call(startup, "GetOriginDomains");
+        return Ui.Get<List<string>>(startup, "domainList").ToArray();
+    }
+
+    static string UpdateUrl()
+    {
+        string url = null;
+        Ui.Run(() => url = (bool)Ui.Call(App.Tray, "SetUpdateURL") ? Ui.Get<string>(App.Tray, "updateUrlRoot") : "off");
+        return url;
+    }
+
+    // WebScanCapture.exe processes the post-installer started: they are stopped, and their count returned.
+    static int StopStartedWebScan()
+    {
+        var started = Process.GetProcesses().Where(p => { try { return File.ReadAllText("/proc/" + p.Id + "/cmdline").Contains("WebScanCapture.exe"); } catch (Exception) { return false; } }).ToList();
+        foreach (var p in started) { p.Kill(); p.WaitForExit(); }
+        return started.Count;
     }
 
     static string[] Values(XmlNode root) => root.ChildNodes.Cast<XmlNode>().Select(n => n.InnerText).ToArray();
@@ -99,16 +112,17 @@ public class PiFormTests : IDisposable
             Assert.Equal("URL reservation added successfully!", text("addUrlAclLabel"));
             // No machine Path under Mono.
             Assert.Equal("Object reference not set to an instance of an object", text("addPathVarLabel"));
-            // bin/WebScanCapture.exe is not built yet: starting it fails.
-            Assert.Equal("Cannot find the specified file", text("startWsLabel"));
+            // WebScanCapture is started; under Mono, WaitForInputIdle answers false at once.
+            Assert.Equal("Error: WebScan Application failed to start.", text("startWsLabel"));
             Assert.True(Ui.Get<Button>(form, "okButton").Visible);
             Ui.Click(form, "okButton");
             Assert.True(form.IsDisposed);
         });
 
         Assert.Contains("-- Starting WebScan.", Log());
-        Assert.Equal(new[] { "Y", "https://updates.example.com/webscan" }, Values(Decrypt("update.xml")));
-        Assert.Equal(Origins, Values(Decrypt("domain.xml")));
+        Assert.Equal(1, StopStartedWebScan());
+        Assert.Equal(Origins, ReadOrigins());
+        Assert.Equal("https://updates.example.com/webscan/version.html", UpdateUrl());
         var panini = new XmlDocument();
         panini.Load(Config + "/panini.xml");
         Assert.Equal(new[] { "0", "5", "50", "7", "5", "0", "80", "80", "240" }, Values(panini.FirstChild));
@@ -161,8 +175,9 @@ public class PiFormTests : IDisposable
         }
         Assert.Contains("Quiet install detected", Log());
         Assert.Contains("Certificates bound successfully!", Log());
-        Assert.Equal(new[] { "Y", "https://updates.example.com/webscan" }, Values(Decrypt("update.xml")));
-        Assert.Equal(Origins, Values(Decrypt("domain.xml")));
+        Assert.Equal(1, StopStartedWebScan());
+        Assert.Equal(Origins, ReadOrigins());
+        Assert.Equal("https://updates.example.com/webscan/version.html", UpdateUrl());
     }
 
     [Fact]
@@ -177,11 +192,10 @@ public class PiFormTests : IDisposable
             Assert.True(form.IsDisposed);
         });
         Assert.Contains("Update detected", Log());
-        // bin/WebScanCapture.exe is not built yet: Load's catch logs the failed start.
-        Assert.Contains("FormLoad Exception: Cannot find the specified file", Log());
-        // No UpdateURL given: the shipped update.xml is installed as it is.
-        Assert.Equal(new[] { "N", "" }, Values(Decrypt("update.xml")));
-        Assert.Equal(new[] { Origins[1] }, Values(Decrypt("domain.xml")));
+        Assert.Equal(1, StopStartedWebScan());
+        // No UpdateURL given: the shipped update.xml is installed as it is, with the updater off.
+        Assert.Equal(new[] { Origins[1] }, ReadOrigins());
+        Assert.Equal("off", UpdateUrl());
         using (var key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\WebScanCapture"))
         {
             Assert.Null(key.GetValue("InstallDT"));

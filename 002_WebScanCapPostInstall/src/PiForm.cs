@@ -251,7 +251,7 @@ namespace WebScanCap_PostInstall {
 
                 rootDir = System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
                 ipPort = "127.0.0.1:58080";
-                wsExePath = rootDir+"\\WebScanCapture.exe";
+                wsExePath = Path.Combine(rootDir, "WebScanCapture.exe");
 
                 widthMod = this.Width - this.ClientRectangle.Width;
                 heightMod = this.Height - this.ClientRectangle.Height;
