@@ -1321,6 +1321,10 @@ namespace WebScanCapture
                 {
                     updateAvail = false;
                 }
+                else if (currServerVersion.Minor != minInt)
+                {
+                    updateAvail = currServerVersion.Minor > minInt;
+                }
                 else if (currServerVersion.Build > buildInt)
                 {
                     updateAvail = true;
