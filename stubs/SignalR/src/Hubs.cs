@@ -190,9 +190,7 @@ namespace Microsoft.AspNet.SignalR
                 batch["C"] = (++cursor).ToString();
                 batch["M"] = new JArray(queue);
                 queue.Clear();
-                // The converters overload: the one-argument ToString(Formatting) is new in Json.NET
-                // 13.0.4, and the test host loads its own older 13.0 copy first.
-                return batch.ToString(Formatting.None, new JsonConverter[0]);
+                return batch.ToString(Formatting.None);
             }
         }
 
@@ -402,7 +400,7 @@ namespace Microsoft.AspNet.SignalR
                 answer["E"] = ex.Message;
             }
 
-            return answer.ToString(Formatting.None, new JsonConverter[0]);
+            return answer.ToString(Formatting.None);
         }
 
         private static Hub NewHub(Type hubType, Connection connection)
