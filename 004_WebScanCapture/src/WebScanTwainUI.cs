@@ -513,6 +513,7 @@ namespace WebScanCapture
                 isFrontImg = true;
                 isRescanBool = true;
                 rescanCompleteBool = false;
+                compCapButton.Enabled = false;
 
                 string szEnableDsParams = "0,0," + this.Handle;
                 string a_strStatus = "";

@@ -236,7 +236,7 @@ namespace Microsoft.AspNet.SignalR
         // Seconds, as the negotiate answer gives them to the client.
         private const int DisconnectTimeout = 30;
         private const int ConnectionTimeout = 110;
-        private const int TransportConnectTimeout = 5;
+        private const int TransportConnectTimeout = 30;
 
         public static readonly ConcurrentDictionary<string, Connection> Connections = new ConcurrentDictionary<string, Connection>();
         private static readonly ConcurrentDictionary<string, Type> hubTypes = new ConcurrentDictionary<string, Type>(StringComparer.OrdinalIgnoreCase);

@@ -1,0 +1,115 @@
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Newtonsoft.Json.Linq;
+using WebScanCapture;
+using WebScanCaptureLib;
+using Xunit;
+
+/// <summary>A page's session with each TWAIN scanner type (13 UI form, 14 DLM, 15 FXD form) through the
+/// tray, its hub and the virtual TWAIN source fed from WEBSCAN_FEED.</summary>
+public class TwainSessionTests
+{
+    [Fact]
+    public void TwainUiFormScansSimplexAndDuplexRescansAndSendsEveryItemOnCompleteCapture()
+    {
+        Session(3, (tray, page) =>
+        {
+            page.Invoke("InitScan", Init(13, true));
+            Assert.True((bool)page.Next("initialized")["m_bSuccess"]);
+            var form = Ui.Get<WebScanTwainUI>(tray, "wsTwainUI");
+            var complete = Ui.Get<Button>(form, "compCapButton");
+            Action<string> scan = button => { Ui.Click(form, button); Assert.True(Ui.Wait(() => complete.Enabled)); };
+
+            Ui.Click(form, "openCloseButton");
+            Assert.Equal("Virtual TWAIN Feeder", form.modelString);
+            var mode = Ui.Get<ComboBox>(form, "capModeComboBox");
+            mode.SelectedIndex = 0;                      // Simplex: one page a scan
+            scan("scanSimplexButton");                   // front of check 1
+            Ui.Click(form, "contNextSimplexButton");     // Continue
+            scan("scanSimplexButton");                   // back of check 1
+            Ui.Click(form, "contNextSimplexButton");     // Next Item
+            mode.SelectedIndex = 1;                      // Duplex: a sheet a scan
+            scan("scanDuplexButton");                    // check 2
+            Ui.Get<ComboBox>(form, "scanItemsComboBox").SelectedIndex = 1;
+            scan("rescanDuplexButton");                  // check 3 in place of check 2
+            Ui.Click(form, "compCapButton");
+
+            AssertItem(page.Next("itemScanned"), 1, 1000, 61, 50);
+            AssertItem(page.Next("itemScanned"), 2, 1020, 63, 50);
+            Assert.True(form.IsDisposed);
+            page.Invoke("Shutdown");
+            Assert.True((bool)page.Next("shutDownComplete")["m_bSuccess"]);
+        });
+    }
+
+    [Fact]
+    public void TwainDlmOpensTheDefaultSourceAndSendsASheetPerStartFeed()
+    {
+        Session(2, (tray, page) =>
+        {
+            page.Invoke("InitScan", Init(14, false));
+            Assert.True((bool)page.Next("initialized")["m_bSuccess"]);
+            var form = Ui.Get<WebScanTwainDLM>(tray, "wsTwainDLM");
+            page.Invoke("GetScannerData");
+            JToken info = page.Next("scanInfoRetrieved");
+            Assert.Equal("Virtual TWAIN", (string)info["m_strMake"]);
+            Assert.Matches("^[0-9A-F]{8}$", (string)info["m_strSerialNum"]);
+
+            for (int check = 1; check <= 2; check++)
+            {
+                page.Invoke("StartFeed");
+                Assert.True((bool)page.Next("startFeedInitialized")["m_bSuccess"]);
+                AssertItem(page.Next("itemScanned"), check, 1000 + 10 * check, 60 + check, 50);
+            }
+            page.Invoke("StartFeed");                   // the feeder is empty
+            Assert.Contains("NOMEDIA", (string)page.Next("startFeedInitialized")["m_strStartFeedInitStat"]);
+
+            page.Invoke("Shutdown");
+            Assert.True((bool)page.Next("shutDownComplete")["m_bSuccess"]);
+            Assert.True(form.IsDisposed);
+        });
+    }
+
+    private static InitReqMessage Init(int type, bool png) =>
+        new InitReqMessage { m_scannerType = type, m_seqStart = 1000, m_nSequenceIncrement = 10, m_reformatBool = png };
+
+    /// <summary>Runs the body with a feed of the given checks and a connected page, then leaves the hub idle.</summary>
+    private static void Session(int checks, Action<WebScanCS, Page> body)
+    {
+        string feed = Feed.Make(checks);
+        try
+        {
+            Ui.Run(() =>
+            {
+                var tray = App.Tray;
+                var page = new Page();
+                try { Assert.Empty(Ui.BoxesDuring(() => body(tray, page))); }
+                finally
+                {
+                    page.Dispose();
+                    Assert.True(Ui.Wait(() => !WebScanServiceHub.isConnected));
+                }
+            });
+        }
+        finally { Feed.Remove(feed); }
+    }
+
+    private static void AssertItem(JToken item, int number, int sequence, int frontWidth, int backWidth)
+    {
+        Assert.Equal(number, (int)item["m_nItemNum"]);
+        Assert.Equal(sequence, (int)item["m_nSequenceNum"]);
+        Assert.Equal(frontWidth, Width(item["m_pBWFrontImgBuf"]));
+        Assert.Equal(backWidth, Width(item["m_pBWBackImgBuf"]));
+    }
+
+    private static int Width(JToken buffer)
+    {
+        using (var ms = new MemoryStream(buffer.ToObject<byte[]>()))
+        using (var image = Image.FromStream(ms))
+            return image.Width;
+    }
+}
