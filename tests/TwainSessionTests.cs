@@ -74,10 +74,87 @@ public class TwainSessionTests
         });
     }
 
+    [Fact]
+    public void TwainFxdFormScansOrImportsFrontAndBackCropsThemAndSendsTheItem()
+    {
+        Session(1, (tray, page) =>
+        {
+            page.Invoke("InitScan", Init(15, true));
+            Assert.True((bool)page.Next("initialized")["m_bSuccess"]);
+            var form = Ui.Get<WebScanTwainFXD>(tray, "wsTwainFXD");
+            Ui.Click(form, "openCloseButton");
+            Assert.Equal("Virtual TWAIN Feeder", (string)page.Next("scanInfoRetrieved")["m_nModelNum"]);
+            Ui.Get<ComboBox>(form, "capModeComboBox").SelectedIndex = 0;   // Simplex
+            Crop(form, null);                            // Scan Front, Done
+            Crop(form, null);                            // Scan Back, Done
+            Ui.Click(form, "scanButton");                // Complete Scan
+            AssertItem(page.Next("itemScanned"), 1, 1010, 61, 50);
+            Assert.True(form.IsDisposed);
+            page.Invoke("Shutdown");
+            Assert.True((bool)page.Next("shutDownComplete")["m_bSuccess"]);
+
+            // Native import: the same from image files, chosen in the file dialog. They lie on the
+            // Desktop, where the dialog opens; Mono's dialog makes thumbnails of the images it lists
+            // on a thread that deadlocks when the dialog closes meanwhile, and these extensions are
+            // outside the form's filter, so it lists none.
+            string feed = Environment.GetEnvironmentVariable("WEBSCAN_FEED");
+            string desktop = Directory.CreateDirectory(Path.Combine(feed, "Desktop")).FullName;
+            string front = Path.Combine(desktop, "front.jpeg"), back = Path.Combine(desktop, "back.tiff");
+            using (var page1 = Image.FromFile(Path.Combine(feed, "01-10001.png"))) page1.Save(front, ImageFormat.Jpeg);
+            using (var page2 = Image.FromFile(Path.Combine(feed, "01~back.png"))) page2.Save(back, ImageFormat.Tiff);
+            string before = Environment.GetEnvironmentVariable("XDG_DESKTOP_DIR");
+            Environment.SetEnvironmentVariable("XDG_DESKTOP_DIR", desktop);
+            try
+            {
+                page.Invoke("InitScan", Init(15, true));
+                Assert.True((bool)page.Next("initialized")["m_bSuccess"]);
+                form = Ui.Get<WebScanTwainFXD>(tray, "wsTwainFXD");
+                Ui.Get<CheckBox>(form, "useNativeCheckBox").Checked = true;
+                Assert.Equal("IMPORT", (string)page.Next("scanInfoRetrieved")["m_strMake"]);
+                Crop(form, front);                       // Import Front, Done
+                Crop(form, back);                        // Import Back, Done
+                Ui.Click(form, "scanButton");            // Complete Scan
+                AssertItem(page.Next("itemScanned"), 1, 1010, 61, 50);
+            }
+            finally { Environment.SetEnvironmentVariable("XDG_DESKTOP_DIR", before); }
+            page.Invoke("Shutdown");
+            Assert.True((bool)page.Next("shutDownComplete")["m_bSuccess"]);
+            Assert.True(form.IsDisposed);
+        });
+    }
+
+    /// <summary>Clicks the FXD form's scan button (answering its file dialog with the file, if one is
+    /// given), waits for the image in the crop control and crops it with Done.</summary>
+    private static void Crop(WebScanTwainFXD form, string file)
+    {
+        var crop = Ui.Get<CropImageControl.CropImageControl>(form, "cropImageControl1");
+        var shown = Ui.Get<PictureBox>(crop, "baseImgPictureBox");
+        if (file != null) Answer(Ui.Get<OpenFileDialog>(form, "openFileDialog1"), file);
+        Ui.Click(form, "scanButton");
+        Assert.True(Ui.Wait(() => shown.Image != null));
+        Ui.Get<ToolStripButton>(crop, "ciToolStripDoneButton").PerformClick();
+    }
+
+    /// <summary>Answers the file dialog's next showing as the operator does: the file's path typed in and Open clicked.</summary>
+    private static void Answer(FileDialog dialog, string file)
+    {
+        const BindingFlags any = BindingFlags.NonPublic | BindingFlags.Instance;
+        var timer = new Timer { Interval = 50 };
+        timer.Tick += (s, e) =>
+        {
+            if (!((Form)typeof(CommonDialog).GetField("form", any).GetValue(dialog)).Visible) return;
+            timer.Dispose();
+            ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", any).GetValue(dialog)).Text = file;
+            ((Button)typeof(FileDialog).GetField("openSaveButton", any).GetValue(dialog)).PerformClick();
+        };
+        timer.Start();
+    }
+
     private static InitReqMessage Init(int type, bool png) =>
         new InitReqMessage { m_scannerType = type, m_seqStart = 1000, m_nSequenceIncrement = 10, m_reformatBool = png };
 
-    /// <summary>Runs the body with a feed of the given checks and a connected page, then leaves the hub idle.</summary>
+    /// <summary>Runs the body with a feed of the given checks and a connected page, then leaves the hub idle
+    /// and removes the session's log file.</summary>
     private static void Session(int checks, Action<WebScanCS, Page> body)
     {
         string feed = Feed.Make(checks);
@@ -87,11 +164,15 @@ public class TwainSessionTests
             {
                 var tray = App.Tray;
                 var page = new Page();
+                string log = tray.logFilePath;
                 try { Assert.Empty(Ui.BoxesDuring(() => body(tray, page))); }
                 finally
                 {
                     page.Dispose();
-                    Assert.True(Ui.Wait(() => !WebScanServiceHub.isConnected));
+                    // The hub's Disconnect blanks the log path after its last entry.
+                    bool idle = Ui.Wait(() => !WebScanServiceHub.isConnected && tray.logFilePath == "");
+                    File.Delete(log);
+                    Assert.True(idle);
                 }
             });
         }
