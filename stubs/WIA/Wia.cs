@@ -38,14 +38,14 @@ namespace WIA
         }
     }
 
-    /// <summary>The device list, 1-based as in WIA.</summary>
-    public class DeviceInfos
+    /// <summary>A WIA collection: 1-based, as WIA's are.</summary>
+    public class OneBased<T>
     {
-        private readonly List<DeviceInfo> list = new List<DeviceInfo>();
+        private readonly List<T> list = new List<T>();
 
-        internal void Add(DeviceInfo info)
+        internal void Add(T value)
         {
-            list.Add(info);
+            list.Add(value);
         }
 
         public int Count
@@ -53,10 +53,15 @@ namespace WIA
             get { return list.Count; }
         }
 
-        public DeviceInfo this[int index]
+        public T this[int index]
         {
             get { return list[index - 1]; }
         }
+    }
+
+    /// <summary>The device list.</summary>
+    public class DeviceInfos : OneBased<DeviceInfo>
+    {
     }
 
     public class DeviceInfo
@@ -100,20 +105,9 @@ namespace WIA
         }
     }
 
-    /// <summary>The device's items, 1-based as in WIA; the scanner has one, its glass.</summary>
-    public class Items
+    /// <summary>The device's items; the scanner has one, its glass.</summary>
+    public class Items : OneBased<Item>
     {
-        private readonly List<Item> list = new List<Item>();
-
-        internal void Add(Item item)
-        {
-            list.Add(item);
-        }
-
-        public Item this[int index]
-        {
-            get { return list[index - 1]; }
-        }
     }
 
     public class Item
