@@ -115,6 +115,9 @@ public class PiFormTests : IDisposable
             // WebScanCapture is started; under Mono, WaitForInputIdle answers false at once.
             Assert.Equal("Error: WebScan Application failed to start.", text("startWsLabel"));
             Assert.True(Ui.Get<Button>(form, "okButton").Visible);
+            // The worker changed the step screen through Invoke: its windows belong to this thread.
+            var steps = Ui.Get<Panel>(form, "subsPanelsContainer").Controls.Cast<Control>();
+            Assert.All(steps.Concat(steps.SelectMany(c => c.Controls.Cast<Control>())), c => Assert.False(c.InvokeRequired, c.Name));
             Ui.Click(form, "okButton");
             Assert.True(form.IsDisposed);
         });

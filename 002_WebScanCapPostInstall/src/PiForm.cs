@@ -468,6 +468,15 @@ namespace WebScanCap_PostInstall {
 
             panel1.Visible = false;
             this.Size = new Size(subsPanelsContainer.Width + widthMod, subsPanelsContainer.Height + heightMod);
+            // Under Mono a control without a window answers InvokeRequired false, so the worker would create it: create them here.
+            foreach (Control step in subsPanelsContainer.Controls)
+            {
+                IntPtr handle = step.Handle;
+                foreach (Control child in step.Controls)
+                {
+                    handle = child.Handle;
+                }
+            }
             
             ThreadStart piThread = new ThreadStart(RunPostInstallSubs);
             piSubsThread = new Thread(piThread);
