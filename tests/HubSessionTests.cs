@@ -2,8 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Drawing;
 using System.Net.Http;
+using System.Threading;
 using System.Threading.Tasks;
+using System.Windows.Forms;
+using Microsoft.AspNet.SignalR.Client;
+using Microsoft.AspNet.SignalR.Client.Transports;
 using WebScanCapture;
 using WebScanCaptureLib;
 using Xunit;
@@ -127,6 +132,32 @@ public class HubSessionTests : IDisposable
         {
             Feed.Remove(feed);
         }
+    }
+
+    /// <summary>A page that comes and goes on another thread: the hub changes the tray icon through the UI thread.</summary>
+    [Fact]
+    public void PageConnectingAndLeavingOnAnotherThreadChangesTheTrayIconOnlyOnTheUiThread()
+    {
+        Ui.Run(() =>
+        {
+            var notifyIcon = Ui.Get<NotifyIcon>(App.Tray, "notifyIcon1");
+            using (var connection = new HubConnection(App.Url))
+            {
+                connection.CreateHubProxy("WebScanServiceHub");
+                foreach (bool connect in new[] { true, false })
+                {
+                    Icon before = notifyIcon.Icon;
+                    Task call = Task.Run(() => { if (connect) connection.Start(new LongPollingTransport()).Wait(); else connection.Stop(); });
+                    // The UI thread pumps no messages here, so the hub's icon change has to wait.
+                    Assert.True(SpinWait.SpinUntil(() => WebScanServiceHub.isConnected == connect, 20000));
+                    Thread.Sleep(300);
+                    Assert.Same(before, notifyIcon.Icon);
+                    Page.Await(call);
+                    Assert.True(Ui.Wait(() => notifyIcon.Icon != before));
+                }
+            }
+            Assert.True(Ui.Wait(Idle));
+        });
     }
 
     /// <summary>No scanner attached: the page gets the error, then a failed reply.</summary>

@@ -295,6 +295,13 @@ namespace WebScanCapture
         {
             try
             {
+                // The hub calls this from its own thread; the tray icon is painted on the form's.
+                if (this.InvokeRequired)
+                {
+                    this.Invoke(new Action<bool>(SetNotifyLogo), new object[] { connectedBool });
+                    return;
+                }
+
                 // Green marks a connected page. The dark icon is the same file used at startup.
                 if (connectedBool)
                 {
@@ -316,6 +323,12 @@ namespace WebScanCapture
         {
             try
             {
+                if (this.InvokeRequired)
+                {
+                    this.Invoke(new Action<String, ToolTipIcon>(ShowNotifyTooltip), new object[] { msg, ttIcon });
+                    return;
+                }
+
                 notifyIcon1.ShowBalloonTip(500, "WebScan " + wsAssemblyNum, msg, ttIcon);
             }
             catch (Exception ex)
