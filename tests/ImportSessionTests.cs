@@ -107,6 +107,8 @@ public class ImportSessionTests : IDisposable
                 Assert.True((bool)page.Next("initialized")["m_bSuccess"]);
                 form = Ui.Get<Form>(tray, formField);
                 Assert.True(form.Visible);
+                // The crop control scales with its form, its tool strip inside the form.
+                Assert.True(form.ClientRectangle.Contains(Ui.Get<Control>(form, "cropImageControl1").Bounds));
                 operate(form);
                 item = page.Next("itemScanned");
                 page.Invoke("Shutdown");

@@ -21,6 +21,13 @@ namespace CropImageControl
             InitializeComponent();
         }
 
+        // Mono scales only the location of a nested container when its form scales, so the size
+        // the form's designer sets would stay unscaled; the size is scaled with it here.
+        protected override void ScaleControl(SizeF factor, BoundsSpecified specified)
+        {
+            base.ScaleControl(factor, specified | BoundsSpecified.Size);
+        }
+
         public void SetImage(Image img)
         {
             try
