@@ -35,7 +35,7 @@ public static class App
                 ServicePointManager.ServerCertificateValidationCallback = (s, c, ch, e) => true;
                 // The hub, its hub calls waiting on the UI thread and the page share the test
                 // host's thread pool (as many threads as cores, two here); waiting for more made a
-                // page's connect take seconds, past its 5 s transport timeout.
+                // page's connect take seconds.
                 System.Threading.ThreadPool.SetMinThreads(16, 16);
             }
             return tray;

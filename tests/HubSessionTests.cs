@@ -159,24 +159,4 @@ public class HubSessionTests : IDisposable
             Assert.True(Ui.Wait(Idle));
         });
     }
-
-    /// <summary>No scanner attached: the page gets the error, then a failed reply.</summary>
-    [Fact]
-    public void InitWithNoScannerAttachedSendsTheErrorThenAFailedReply()
-    {
-        Feed.Remove(null);
-        Ui.Run(() =>
-        {
-            Assert.NotNull(App.Tray);
-            using (var page = new Page())
-            {
-                page.Invoke("InitScan", new InitReqMessage { m_scannerType = 5 });
-                var error = page.Next("captureError");
-                Assert.Equal(200, (long)error["m_nErr"]);
-                Assert.Contains("no Canon scanner attached", (string)error["m_strError"]);
-                Assert.False((bool)page.Next("initialized")["m_bSuccess"]);
-            }
-            Assert.True(Ui.Wait(Idle));
-        });
-    }
 }

@@ -20,6 +20,8 @@ public class PiFormTests : IDisposable
     static readonly string Config = Ui.Data + "/config";
     static readonly string NetshState = Path.Combine(Path.GetTempPath(), "webscan-tests-netsh-state");
     static readonly string[] Origins = { "https://shop.example.com", "http://localhost:8080" };
+    // On this machine, where nothing serves the port: the tray's update check stays on loopback.
+    static readonly string UpdateRoot = "http://127.0.0.1:" + TrayTests.FreePort() + "/webscan";
     static readonly X509Certificate2[] Certs =
     {
         new X509Certificate2(Path.Combine(Ui.Bin, "certs/FISCA.crt")),
@@ -92,7 +94,7 @@ public class PiFormTests : IDisposable
         {
             var form = new PiForm();
             form.Show();
-            Ui.Get<TextBox>(form, "updateUrlTextBox").Text = "https://updates.example.com/webscan";
+            Ui.Get<TextBox>(form, "updateUrlTextBox").Text = UpdateRoot;
             foreach (var origin in Origins)
             {
                 Ui.Get<TextBox>(form, "remoteDomainTextBox").Text = origin;
@@ -125,7 +127,7 @@ public class PiFormTests : IDisposable
         Assert.Contains("-- Starting WebScan.", Log());
         Assert.Equal(1, StopStartedWebScan());
         Assert.Equal(Origins, ReadOrigins());
-        Assert.Equal("https://updates.example.com/webscan/version.html", UpdateUrl());
+        Assert.Equal(UpdateRoot + "/version.html", UpdateUrl());
         var panini = new XmlDocument();
         panini.Load(Config + "/panini.xml");
         Assert.Equal(new[] { "0", "5", "50", "7", "5", "0", "80", "80", "240" }, Values(panini.FirstChild));
@@ -169,7 +171,7 @@ public class PiFormTests : IDisposable
     [Fact]
     public void QuietModeFromTheCommandLineConfiguresAndExits()
     {
-        var info = new ProcessStartInfo("mono", "\"" + Path.Combine(Ui.Bin, "WebScanCapPostInstall.exe") + "\" UpdateURL=https://updates.example.com/webscan ChkUpdates=Y \"DomainString=" + string.Join("|", Origins) + "\" /quiet") { UseShellExecute = false };
+        var info = new ProcessStartInfo("mono", "\"" + Path.Combine(Ui.Bin, "WebScanCapPostInstall.exe") + "\" UpdateURL=" + UpdateRoot + " ChkUpdates=Y \"DomainString=" + string.Join("|", Origins) + "\" /quiet") { UseShellExecute = false };
         using (var process = Process.Start(info))
         {
             bool exited = process.WaitForExit(60000);
@@ -180,7 +182,7 @@ public class PiFormTests : IDisposable
         Assert.Contains("Certificates bound successfully!", Log());
         Assert.Equal(1, StopStartedWebScan());
         Assert.Equal(Origins, ReadOrigins());
-        Assert.Equal("https://updates.example.com/webscan/version.html", UpdateUrl());
+        Assert.Equal(UpdateRoot + "/version.html", UpdateUrl());
     }
 
     [Fact]

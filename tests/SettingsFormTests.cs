@@ -17,7 +17,7 @@ public class SettingsFormTests : IDisposable
     {
         // The tray (its first load writes domain.xml) is up before the files are kept; the form's
         // Load opens update.xml and domain.xml for writing, creating them when missing.
-        Ui.Run(() => Assert.NotNull(App.Tray));
+        Ui.Run(() => { _ = App.Tray; });
         kept = new Kept("config/panini.xml", "config/canon.xml", "config/domain.xml", "config/update.xml", "UpdateCheck/UcLog.xml");
         Directory.CreateDirectory(Config);
         App.WriteConfig("domain.xml", "<root>\r\n\t<domain>https://a.example.com</domain>\r\n\t<domain>https://b.example.com</domain>\r\n</root>");

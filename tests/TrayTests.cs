@@ -53,10 +53,13 @@ public class TrayTests
                 var tray = App.Tray;
                 using (var page = new Page())
                 {
-                    // No feed: the library logs the request, then the failure.
+                    // No feed: the library logs the request, then the failure; the page gets the
+                    // error, then a failed reply.
                     page.Invoke("InitScan", new JObject { ["m_scannerType"] = 1 });
-                    page.Next("captureError");
-                    page.Next("initialized");
+                    var error = page.Next("captureError");
+                    Assert.Equal(200, (long)error["m_nErr"]);
+                    Assert.Contains("no Panini scanner attached", (string)error["m_strError"]);
+                    Assert.False((bool)page.Next("initialized")["m_bSuccess"]);
                     written.Add(tray.logFilePath);
                     Ui.Call(tray, "logCleanTimer_Tick", tray, EventArgs.Empty);
                     Assert.True(File.Exists(old));
@@ -154,7 +157,8 @@ public class TrayTests
                 Assert.False(Menu("checkForUpdatesToolStripMenuItem").Available);
                 Assert.Equal("WebScan version " + newer + " is available for download.", LastCheck());
 
-                // No signature check exists here: the downloaded installer is never run.
+                // The signature check (WebScanCS's WinVerifyTrust call and signer list) refuses it
+                // under Mono: the downloaded installer is never run.
                 File.WriteAllBytes(site + "/WebScanCapture_Setup.msi", new byte[] { 0xD0, 0xCF, 0x11, 0xE0 });
                 var boxes = Ui.BoxesDuring(() =>
                 {

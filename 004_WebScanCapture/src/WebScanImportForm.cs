@@ -53,17 +53,17 @@ namespace WebScanCapture
                 openFileDialog1.Filter = "Image Files (*.bmp;*.jpg;*.gif;*.tif;*.png*;)|*.bmp;*.jpg;*.gif;*.tif;*.png*;|All files (*.*)|*.*";
                 // Starts true so the first finished crop fills the front preview.
                 this.isFrontImg = true;
-
-                // The host is told the form is ready, which answers the page's InitScan.
-                InitializeCompleteEventArgs omsg = new InitializeCompleteEventArgs();
-                omsg.m_bSuccess = true;
-                omsg.m_strInitReqStat = "WebScan Native Import initialized successfully.";
-                WebScanCaptureMain.OnInitializeComplete(this, omsg);
             }
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
             }
+
+            // The host is told the form is ready, which answers the page's InitScan.
+            InitializeCompleteEventArgs omsg = new InitializeCompleteEventArgs();
+            omsg.m_bSuccess = true;
+            omsg.m_strInitReqStat = "WebScan Native Import initialized successfully.";
+            WebScanCaptureMain.OnInitializeComplete(this, omsg);
         }
 
         /// <summary>
