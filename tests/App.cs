@@ -33,10 +33,6 @@ public static class App
                 // The updater sets the process-wide callback while the form loads; the test page
                 // trusts the endpoint's self-signed certificate.
                 ServicePointManager.ServerCertificateValidationCallback = (s, c, ch, e) => true;
-                // The hub, its hub calls waiting on the UI thread and the page share the test
-                // host's thread pool (as many threads as cores, two here); waiting for more made a
-                // page's connect take seconds.
-                System.Threading.ThreadPool.SetMinThreads(16, 16);
             }
             return tray;
         }
