@@ -19,6 +19,8 @@ public class CropImageControlTests
             crop.SetImage(start);
             Image done = null;
             crop.ImageDone += (s, e) => done = e.endImg;
+            string error = null;
+            crop.ControlError += (s, e) => error = e.methodName + ": " + e.controlEx.Message;
             var shown = Ui.Get<PictureBox>(crop, "baseImgPictureBox");
 
             Ui.Call(crop, "overlayPictureBox_MouseDown", null, new MouseEventArgs(MouseButtons.Left, 1, 10, 10, 0));
@@ -27,6 +29,10 @@ public class CropImageControlTests
             Ui.Get<ToolStripButton>(crop, "ciToolStripCropButton").PerformClick();
             Assert.Equal(new Size(50, 30), shown.Image.Size);
             Assert.Equal(Color.Blue.ToArgb(), ((Bitmap)shown.Image).GetPixel(0, 0).ToArgb());
+            // The selection was drawn on the image before the crop: cropping again crops nothing.
+            Ui.Get<ToolStripButton>(crop, "ciToolStripCropButton").PerformClick();
+            Assert.Equal(new Size(50, 30), shown.Image.Size);
+            Assert.Null(error);
 
             Ui.Get<ToolStripButton>(crop, "ciToolStripRotButton").PerformClick();
             Ui.Get<ToolStripButton>(crop, "ciToolStripDoneButton").PerformClick();

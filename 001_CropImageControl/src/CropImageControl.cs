@@ -163,13 +163,19 @@ namespace CropImageControl
                     {
                         // A fresh transparent bitmap on every move erases the previous rectangle.
                         Bitmap imgOverlay = new Bitmap(overlayPictureBox.Width, overlayPictureBox.Height);
-                        Graphics grFromImage = Graphics.FromImage(imgOverlay);
+                        using (Graphics grFromImage = Graphics.FromImage(imgOverlay))
+                        using (Pen outLinePen = new Pen(Color.Red, 1))
+                        {
+                            grFromImage.DrawRectangle(outLinePen, cropRectangle);
+                        }
 
-                        Pen outLinePen = new Pen(Color.Red, 1);
-
-                        grFromImage.DrawRectangle(outLinePen, cropRectangle);
-
+                        // The replaced overlay is the control's own, so it is released here.
+                        Image oldOverlay = overlayPictureBox.Image;
                         overlayPictureBox.Image = imgOverlay;
+                        if (oldOverlay != null)
+                        {
+                            oldOverlay.Dispose();
+                        }
                     }
                 }
             }
@@ -253,6 +259,7 @@ namespace CropImageControl
                 {
                     SetPicBoxes(src.Clone(cropRect, src.PixelFormat));
                 }
+                src.Dispose();
 
             }
             catch (Exception ex)
@@ -333,6 +340,12 @@ namespace CropImageControl
                
 
                 baseImgPictureBox.Image = baseImg;
+                // A selection drawn on the previous image does not apply to this one.
+                cropRectangle = Rectangle.Empty;
+                if (overlayPictureBox.Image != null)
+                {
+                    overlayPictureBox.Image.Dispose();
+                }
                 overlayPictureBox.Image = null;
                 overlayPictureBox.Location = new Point(0, 0);
                 // The overlay must match the box so mouse coordinates and cropRectangle share the
