@@ -59,13 +59,19 @@ namespace WebScanCaptureLogView
                             // TrimStart removes any leading run of the characters l, o, g and _ in
                             // any order, not the literal prefix. What remains must be all digits.
                             fileName = fileName.TrimStart(new char[] { 'l', 'o', 'g', '_' });
-                            // The digits are taken as DateTime ticks. A name that does not parse
-                            // throws, and the catch below stops listing the remaining files.
-                            DateTime convertedUSTime = new DateTime(long.Parse(fileName));
+                            // The digits are taken as DateTime ticks. A file whose name does not
+                            // parse is not a log: it is taken off the list again and skipped.
+                            long ticks;
+                            if (!long.TryParse(fileName, out ticks))
+                            {
+                                logFileList.RemoveAt(logFileList.Count - 1);
+                                continue;
+                            }
+                            DateTime convertedUSTime = new DateTime(ticks);
                     
                             // The raw tick string is kept in brackets, so two files that format to
                             // the same time still get distinct labels.
-                            fileName = convertedUSTime.ToString("MM/dd/yyyy hh:mm:ss") + " - [" + fileName + "]";
+                            fileName = convertedUSTime.ToString("MM/dd/yyyy HH:mm:ss") + " - [" + fileName + "]";
                             selectLogComboBox.Items.Add(fileName);
                         }
                     }
@@ -170,7 +176,7 @@ namespace WebScanCaptureLogView
                     
                 consoleDataGridView.DataSource = dt;
                 // This format applies only because column 0 is typed DateTime.
-                consoleDataGridView.Columns[0].DefaultCellStyle.Format = "MM-dd-yyyy hh:mm:ss.fff";
+                consoleDataGridView.Columns[0].DefaultCellStyle.Format = "MM-dd-yyyy HH:mm:ss.fff";
 
                 int width = consoleDataGridView.Columns[0].Width;
                 int width2 = consoleDataGridView.Columns[1].Width;
