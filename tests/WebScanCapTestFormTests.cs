@@ -1,6 +1,8 @@
+using System;
 using System.Drawing;
 using System.Windows.Forms;
 using WebScanCap_TestForm;
+using WebScanCaptureLib;
 using Xunit;
 
 public class WebScanCapTestFormTests
@@ -27,10 +29,19 @@ public class WebScanCapTestFormTests
                 Assert.Equal("Start Scan", button.Text);
 
                 Ui.Get<TextBox>(form, "seqStartTextBox").Text = "100";
+                // A second click that arrives while the first one sets the button up is no second start.
+                int starts = 0;
+                EventHandler<InitializeCompleteEventArgs> started = (s, e) => starts++;
+                EventHandler again = null;
+                again = (s, e) => { button.BackColorChanged -= again; form.BeginInvoke((Action)button.PerformClick); };
+                button.BackColorChanged += again;
+                WebScanCaptureMain.InitializeCompleteEvent += started;
                 var boxes = Ui.BoxesDuring(() =>
                 {
                     button.PerformClick();
                     Assert.True(Ui.Wait(() => button.Text == "Stop Scan" && items.Items.Count == 2));
+                    WebScanCaptureMain.InitializeCompleteEvent -= started;
+                    Assert.Equal(1, starts);
                     Assert.Equal("Make: Panini", Ui.Get<Label>(form, "scannerMakeLabel").Text);
                     Assert.Equal("Feeding", Ui.Get<Label>(form, "statLabel2").Text);
 

@@ -97,8 +97,8 @@ namespace WebScanCap_TestForm
                         return;
                     }
 
-                    SetStartStopBtnColor(System.Drawing.Color.WhiteSmoke);
                     SetStartStopBtnTxt("Starting...");
+                    SetStartStopBtnColor(System.Drawing.Color.WhiteSmoke);
 
                     InitReqMessage objInitReqMsg = new InitReqMessage();
 
@@ -126,8 +126,8 @@ namespace WebScanCap_TestForm
                 }
                 else if (startStopButton.Text == "Stop Scan")
                 {
-                    SetStartStopBtnColor(System.Drawing.Color.WhiteSmoke);
                     SetStartStopBtnTxt("Stopping...");
+                    SetStartStopBtnColor(System.Drawing.Color.WhiteSmoke);
                     wscMain.StopScanner();
                 }
             }
@@ -166,11 +166,18 @@ namespace WebScanCap_TestForm
                     // Images are kept as raw byte buffers and decoded only when an item is
                     // selected. A buffer that is not a readable image makes Image.FromStream
                     // throw, which the catch below reports.
+                    // The boxes get copies, which outlive the streams closed here, and the
+                    // images they replace are released.
                     using (MemoryStream msFront = new MemoryStream(scanItemList[nIndex].m_pBWFrontImgBuf))
                         using (MemoryStream msBack = new MemoryStream(scanItemList[nIndex].m_pBWBackImgBuf))
+                        using (System.Drawing.Image imgFront = System.Drawing.Image.FromStream(msFront))
+                        using (System.Drawing.Image imgBack = System.Drawing.Image.FromStream(msBack))
                         {
-                            SetPictureBox1(System.Drawing.Image.FromStream(msFront));
-                            SetPictureBox2(System.Drawing.Image.FromStream(msBack));
+                            System.Drawing.Image oldFront = pictureBox1.Image, oldBack = pictureBox2.Image;
+                            SetPictureBox1(new System.Drawing.Bitmap(imgFront));
+                            SetPictureBox2(new System.Drawing.Bitmap(imgBack));
+                            if (oldFront != null) oldFront.Dispose();
+                            if (oldBack != null) oldBack.Dispose();
                         }
                 }
             }

@@ -209,10 +209,16 @@ namespace WebScanCap_TestForm
                 // ArgumentNullException on a null array.
                 using (MemoryStream imgMem_buf_Front = new MemoryStream(imagebytesFront))
                 using (MemoryStream imgMem_buf_Back = new MemoryStream(imagebytesBack))
+                using (Image imgFront = Image.FromStream(imgMem_buf_Front))
+                using (Image imgBack = Image.FromStream(imgMem_buf_Back))
                 {
-                    //Fill in the images in the form
-                    pictureBox1.Image = Image.FromStream(imgMem_buf_Front);
-                    pictureBox2.Image = Image.FromStream(imgMem_buf_Back);
+                    //Fill in the images in the form: copies, which outlive the streams closed
+                    //here. The images they replace are released.
+                    Image oldFront = pictureBox1.Image, oldBack = pictureBox2.Image;
+                    pictureBox1.Image = new Bitmap(imgFront);
+                    pictureBox2.Image = new Bitmap(imgBack);
+                    if (oldFront != null) oldFront.Dispose();
+                    if (oldBack != null) oldBack.Dispose();
                 }
             }
         }
