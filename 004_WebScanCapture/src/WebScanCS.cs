@@ -361,7 +361,7 @@ namespace WebScanCapture
                     // Each entry is one <line> fragment per text line, with no enclosing root.
                     // Category 1 marks errors. In this file, 3 to 8 mark init, scanner info,
                     // start, stop, shutdown and scanned-item traffic.
-                    sw.WriteLine("<line><cat>" + category + "</cat><dt>" + dtArg.ToString("MM/dd/yyyy hh:mm:ss.fff") + "</dt><msg>" + msg + "</msg></line>");
+                    sw.WriteLine("<line><cat>" + category + "</cat><dt>" + dtArg.ToString("MM/dd/yyyy HH:mm:ss.fff") + "</dt><msg>" + msg + "</msg></line>");
                 }
             }
             catch (Exception e)
@@ -1519,9 +1519,12 @@ namespace WebScanCapture
 
                                 long currTime = DateTime.Now.Ticks;
                                 // The name must be the tick count written by WriteLogEntry. Any
-                                // other file in this folder makes long.Parse throw, and the catch
-                                // outside the loop then ends the whole sweep.
-                                long logTime = long.Parse(logNameStr);
+                                // other file in this folder is skipped and left in place.
+                                long logTime;
+                                if (!long.TryParse(logNameStr, out logTime))
+                                {
+                                    continue;
+                                }
                                 long timeDif = currTime - logTime;
 
                                 // 10 days × 86,400 seconds × 10,000,000 ticks per second =

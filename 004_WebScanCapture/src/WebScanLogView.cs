@@ -68,11 +68,17 @@ namespace WebScanCapture
                         logFileList.Add(fileList[i]);
                         // TrimStart strips any leading run of the characters l, o, g and _, not
                         // the literal prefix. For example, "log_636000000000000000" becomes
-                        // "636000000000000000". Every file here must be named this way; long.Parse
-                        // throws otherwise, and Load has no handler.
+                        // "636000000000000000". A file not named this way is skipped, and its
+                        // path taken off the list again.
                         string tempFilePath = Path.GetFileNameWithoutExtension(fileList[i]).TrimStart(new char[] { 'l', 'o', 'g', '_' });
-                        DateTime theTime = new DateTime(long.Parse(tempFilePath));
-                        tempFilePath = theTime.ToString("MM/dd/yyyy hh:mm:ss") + " - [" + tempFilePath + "]";
+                        long logTicks;
+                        if (!long.TryParse(tempFilePath, out logTicks))
+                        {
+                            logFileList.RemoveAt(logFileList.Count - 1);
+                            continue;
+                        }
+                        DateTime theTime = new DateTime(logTicks);
+                        tempFilePath = theTime.ToString("MM/dd/yyyy HH:mm:ss") + " - [" + tempFilePath + "]";
                         this.selectLogComboBox.Items.Add(tempFilePath);
                     }
                 }
@@ -154,7 +160,7 @@ namespace WebScanCapture
                     //table is built, bind it
                     this.consoleDataGridView.DataSource = theTable;
                     //format datetime as fine
-                    this.consoleDataGridView.Columns[0].DefaultCellStyle.Format = "MM-dd-yyyy hh:mm:ss.fff";
+                    this.consoleDataGridView.Columns[0].DefaultCellStyle.Format = "MM-dd-yyyy HH:mm:ss.fff";
                     int tempColLength = this.consoleDataGridView.Columns[0].Width;
                     int tempColLength1 = this.consoleDataGridView.Columns[1].Width;
                     // Only narrow columns are widened; columns already wider keep their auto-sized
