@@ -119,14 +119,21 @@ public class SettingsFormTests : IDisposable
             url.Text = "c.example.com";
             Ui.Click(form, "addDomainButton");
             Assert.Equal("Please enter a valid URL.", Error("remoteDomainLabel"));
-            url.Text = "https://c.example.com";
+            url.Text = "https://c.example.com/?a=1&b=2";
             Ui.Click(form, "addDomainButton");
             list.SelectedIndex = 0;
             Ui.Click(form, "removeSelectedButton");
             Assert.Equal(new[] { "Origin domain settings were updated successfully!\r\n[Note: changes won't take effect until WebScan is restarted.]" }, Ui.BoxesDuring(() => Ui.Click(form, "originDomainUpdateButton")));
 
             form.SetSettingSelectedIndex(form.originIndex);
-            Assert.Equal(new[] { "https://b.example.com", "https://c.example.com" }, list.Items.Cast<string>());
+            Assert.Equal(new[] { "https://b.example.com", "https://c.example.com/?a=1&b=2" }, list.Items.Cast<string>());
+
+            // A stored list with no domain still shows the page, so one can be added.
+            App.WriteConfig("domain.xml", "<root>\r\n</root>");
+            form.SetSettingSelectedIndex(0);
+            form.SetSettingSelectedIndex(form.originIndex);
+            Assert.Empty(list.Items);
+            Assert.True(Ui.Get<GroupBox>(form, "originDomainSettingsGroupBox").Visible);
         });
     }
 
@@ -146,7 +153,7 @@ public class SettingsFormTests : IDisposable
                 Assert.Equal("Please enter a valid URL, or uncheck the 'Check For Updates' checkbox (this will disable automatic updates).", Error("label1"));
 
                 // Nothing listens on the port: the check the tray reruns fails.
-                string server = "http://127.0.0.1:" + TrayTests.FreePort() + "/";
+                string server = "http://127.0.0.1:" + TrayTests.FreePort() + "/?a=1&b=2";
                 url.Text = server;
                 Assert.Equal(new[] { "WebScan Updater settings were updated successfully!" }, Ui.BoxesDuring(() => Ui.Click(form, "upUpdateButton")));
                 Assert.True(TrayTests.Menu("updateErrorToolStripMenuItem").Available);

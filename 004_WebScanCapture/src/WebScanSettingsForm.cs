@@ -183,6 +183,9 @@ namespace WebScanCapture
                     {
                         twainToolkit.CloseDriver( );
                         tkOpenBool = false;
+                        openCloseButton.Text = "Open";
+                        setDefaultButton.Enabled = false;
+                        settingsButton.Enabled = false;
                     }
                     if ( twainToolkit != null )
                     {
@@ -558,19 +561,23 @@ namespace WebScanCapture
             DESCryptoServiceProvider des = new DESCryptoServiceProvider( );
             des.Key = Encoding.ASCII.GetBytes( Keys.GetKeyString() );
             des.IV = Encoding.ASCII.GetBytes( Keys.GetVectString() );
-            FileStream fs = new FileStream( domainXmlPath, FileMode.Open, FileAccess.Read );
-            ICryptoTransform transform = des.CreateDecryptor( );
-            CryptoStream cs = new CryptoStream( fs, transform, CryptoStreamMode.Read );
-            StreamReader reader = new StreamReader( cs );
-            plaintext = reader.ReadToEnd( );
-            cs.Close( );
-            fs.Close( );
+            using ( FileStream fs = new FileStream( domainXmlPath, FileMode.Open, FileAccess.Read ) )
+            {
+                ICryptoTransform transform = des.CreateDecryptor( );
+                CryptoStream cs = new CryptoStream( fs, transform, CryptoStreamMode.Read );
+                StreamReader reader = new StreamReader( cs );
+                plaintext = reader.ReadToEnd( );
+                cs.Close( );
+                fs.Close( );
+            }
             XmlDocument doc = new XmlDocument( );
             doc.XmlResolver = null;
             doc.LoadXml( plaintext );
             XmlNodeList nodes = doc.GetElementsByTagName( "domain" );
             if ( nodes.Count == 0 )
             {
+                SetSize( domainSize );
+                originDomainSettingsGroupBox.Visible = true;
                 return;
             }
             else
@@ -674,19 +681,21 @@ namespace WebScanCapture
                     string xmlStr = "<root>\r\n";
                     for ( int i = 0; i < remoteDomainListBox.Items.Count; i++ )
                     {
-                        xmlStr += "\t<domain>" + remoteDomainListBox.Items[ i ] + "</domain>\r\n";
+                        xmlStr += "\t<domain>" + System.Security.SecurityElement.Escape( remoteDomainListBox.Items[ i ].ToString( ) ) + "</domain>\r\n";
                     }
                     xmlStr += "</root>";
                     byte[] bytes = Encoding.ASCII.GetBytes( xmlStr );
-                    FileStream f = new FileStream( Environment.GetFolderPath( Environment.SpecialFolder.CommonApplicationData ) + "\\WELSAVO\\WebScan\\config\\domain.xml", FileMode.Create, FileAccess.Write );
-                    DESCryptoServiceProvider des = new DESCryptoServiceProvider( );
-                    des.Key = Encoding.ASCII.GetBytes( Keys.GetKeyString( ) );
-                    des.IV = Encoding.ASCII.GetBytes( Keys.GetVectString( ) );
-                    ICryptoTransform ct = des.CreateEncryptor( );
-                    CryptoStream cs = new CryptoStream( f, ct, CryptoStreamMode.Write );
-                    cs.Write( bytes, 0, bytes.Length );
-                    cs.Close( );
-                    f.Close( );
+                    using ( FileStream f = new FileStream( Environment.GetFolderPath( Environment.SpecialFolder.CommonApplicationData ) + "\\WELSAVO\\WebScan\\config\\domain.xml", FileMode.Create, FileAccess.Write ) )
+                    {
+                        DESCryptoServiceProvider des = new DESCryptoServiceProvider( );
+                        des.Key = Encoding.ASCII.GetBytes( Keys.GetKeyString( ) );
+                        des.IV = Encoding.ASCII.GetBytes( Keys.GetVectString( ) );
+                        ICryptoTransform ct = des.CreateEncryptor( );
+                        CryptoStream cs = new CryptoStream( f, ct, CryptoStreamMode.Write );
+                        cs.Write( bytes, 0, bytes.Length );
+                        cs.Close( );
+                        f.Close( );
+                    }
                     MessageBox.Show( "Origin domain settings were updated successfully!\r\n[Note: changes won't take effect until WebScan is restarted.]" );
                     settingComboBox.SelectedIndex = 0;
                 }
@@ -727,13 +736,15 @@ namespace WebScanCapture
             DESCryptoServiceProvider des = new DESCryptoServiceProvider( );
             des.Key = Encoding.ASCII.GetBytes( Keys.GetKeyString() );
             des.IV = Encoding.ASCII.GetBytes( Keys.GetVectString() );
-            FileStream fs = new FileStream( updateXmlPath, FileMode.Open, FileAccess.Read );
-            ICryptoTransform transform = des.CreateDecryptor( );
-            CryptoStream cs = new CryptoStream( fs, transform, CryptoStreamMode.Read );
-            StreamReader reader = new StreamReader( cs );
-            plaintext = reader.ReadToEnd( );
-            cs.Close( );
-            fs.Close( );
+            using ( FileStream fs = new FileStream( updateXmlPath, FileMode.Open, FileAccess.Read ) )
+            {
+                ICryptoTransform transform = des.CreateDecryptor( );
+                CryptoStream cs = new CryptoStream( fs, transform, CryptoStreamMode.Read );
+                StreamReader reader = new StreamReader( cs );
+                plaintext = reader.ReadToEnd( );
+                cs.Close( );
+                fs.Close( );
+            }
             XmlDocument doc = new XmlDocument( );
             doc.XmlResolver = null;
             doc.LoadXml( plaintext );
@@ -788,22 +799,23 @@ namespace WebScanCapture
                 else
                 {
                     xmlStr += "\t<CheckUpdate>Y</CheckUpdate>\r\n";
-                    xmlStr += "\t<UpdateURL>" + updateUrlTextBox.Text.Trim() + "</UpdateURL>\r\n";
+                    xmlStr += "\t<UpdateURL>" + System.Security.SecurityElement.Escape( updateUrlTextBox.Text.Trim() ) + "</UpdateURL>\r\n";
                 }
                 xmlStr += "</root>";
 
                 byte[] bytes = Encoding.ASCII.GetBytes( xmlStr );
 
-                FileStream f = new FileStream( updateXmlPath, FileMode.Create, FileAccess.Write );
-
-                DESCryptoServiceProvider des = new DESCryptoServiceProvider( );
-                des.Key = Encoding.ASCII.GetBytes( Keys.GetKeyString( ) );
-                des.IV = Encoding.ASCII.GetBytes( Keys.GetVectString( ) );
-                ICryptoTransform ct = des.CreateEncryptor( );
-                CryptoStream cs = new CryptoStream(f, ct, CryptoStreamMode.Write );
-                cs.Write( bytes, 0, bytes.Length );
-                cs.Close( );
-                f.Close( );
+                using ( FileStream f = new FileStream( updateXmlPath, FileMode.Create, FileAccess.Write ) )
+                {
+                    DESCryptoServiceProvider des = new DESCryptoServiceProvider( );
+                    des.Key = Encoding.ASCII.GetBytes( Keys.GetKeyString( ) );
+                    des.IV = Encoding.ASCII.GetBytes( Keys.GetVectString( ) );
+                    ICryptoTransform ct = des.CreateEncryptor( );
+                    CryptoStream cs = new CryptoStream(f, ct, CryptoStreamMode.Write );
+                    cs.Write( bytes, 0, bytes.Length );
+                    cs.Close( );
+                    f.Close( );
+                }
                 MessageBox.Show( "WebScan Updater settings were updated successfully!" );
                 settingComboBox.SelectedIndex = 0;
                 wscsForm.SetUpdater( );
