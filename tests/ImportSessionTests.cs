@@ -47,6 +47,13 @@ public class ImportSessionTests : IDisposable
             Done(form);
             Import(form, "importButton", back);
             Done(form);
+            // Clear starts the item again from its front.
+            Ui.Click(form, "clearButton");
+            Assert.Equal("Import Front", Ui.Get<Button>(form, "importButton").Text);
+            Import(form, "importButton", front);
+            Done(form);
+            Import(form, "importButton", back);
+            Done(form);
             Ui.Click(form, "importButton");
         });
         Assert.Equal(ImageFormat.Jpeg, Decode(item["m_pBWFrontImgBuf"], new Size(61, 30)));
@@ -67,9 +74,9 @@ public class ImportSessionTests : IDisposable
             Done(form);
             Ui.Click(form, "scanButton");
         });
-        // A personal check, 6 by 2.75 inches, is scanned as 6 by 2 whole inches at 200 dpi.
-        Assert.Equal(ImageFormat.Jpeg, Decode(item["m_pBWFrontImgBuf"], new Size(1200, 400)));
-        Assert.Equal(ImageFormat.Jpeg, Decode(item["m_pBWBackImgBuf"], new Size(1200, 400)));
+        // A personal check, 6 by 2.75 inches, is scanned whole at 200 dpi.
+        Assert.Equal(ImageFormat.Jpeg, Decode(item["m_pBWFrontImgBuf"], new Size(1200, 550)));
+        Assert.Equal(ImageFormat.Jpeg, Decode(item["m_pBWBackImgBuf"], new Size(1200, 550)));
     }
 
     [Fact]

@@ -18,7 +18,7 @@ namespace WebScanCapture
     public class WebScanImportForm : Form
     {
         private InitReqMessage initMsg;     // global initialization request message
-        private bool isFrontImg;            // flag for front image import
+        private bool isFrontImg = true;     // flag for front image import
         private System.Drawing.Imaging.ImageFormat frontFormat; // image format for front image
         private System.Drawing.Imaging.ImageFormat backFormat;  // image format for back image
 
@@ -90,8 +90,9 @@ namespace WebScanCapture
                         else if (ext.ToUpper() == ".GIF") this.frontFormat = System.Drawing.Imaging.ImageFormat.Gif;
                         else if (ext.ToUpper() == ".PNG") this.frontFormat = System.Drawing.Imaging.ImageFormat.Png;
                         else this.frontFormat = System.Drawing.Imaging.ImageFormat.Tiff;
-                        // Image.FromFile keeps the file open for as long as the Image lives.
-                        Image theImage = Image.FromFile(openFileDialog1.FileName);
+                        // Read from a copy of the file's bytes, so the file is not kept open
+                        // for as long as the Image lives.
+                        Image theImage = Image.FromStream(new MemoryStream(File.ReadAllBytes(openFileDialog1.FileName)));
                         this.cropImageControl1.SetImage(theImage);
                     }
                 }
@@ -106,7 +107,7 @@ namespace WebScanCapture
                         else if (ext.ToUpper() == ".GIF") this.backFormat = System.Drawing.Imaging.ImageFormat.Gif;
                         else if (ext.ToUpper() == ".PNG") this.backFormat = System.Drawing.Imaging.ImageFormat.Png;
                         else this.backFormat = System.Drawing.Imaging.ImageFormat.Tiff;
-                        Image theImage = Image.FromFile(openFileDialog1.FileName);
+                        Image theImage = Image.FromStream(new MemoryStream(File.ReadAllBytes(openFileDialog1.FileName)));
                         this.cropImageControl1.SetImage(theImage);
                     }
                 }
@@ -145,11 +146,12 @@ namespace WebScanCapture
         {
             try
             {
-                // Only the images are cleared. isFrontImg and the button caption keep their
-                // current values.
+                // The images are cleared and the import starts again from the front.
                 this.frontImgPictureBox.Image = null;
                 this.backImgPictureBox.Image = null;
                 this.cropImageControl1.SetImage(null);
+                this.isFrontImg = true;
+                this.importButton.Text = "Import Front";
             }
             catch (Exception ex)
             {
