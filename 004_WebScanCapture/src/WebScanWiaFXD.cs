@@ -22,8 +22,8 @@ namespace WebScanCapture
         private int IMG_RESOLUTION;
 
         /* These are private variables to use in the call back function */
-        private int scanSizeX;
-        private int scanSizeY;
+        private decimal scanSizeX;
+        private decimal scanSizeY;
         /// <summary>
         /// Set before each scan or import and read when cropping finishes to pick the side.
         /// </summary>
@@ -229,7 +229,9 @@ namespace WebScanCapture
                                 this.frontFormat = ImageFormat.Tiff;
                             }
 
-                            Image theOtherImg = Image.FromFile(openFileDialog1.FileName);
+                            // Read from a copy of the file's bytes, so the file is not kept open
+                            // for as long as the Image lives.
+                            Image theOtherImg = Image.FromStream(new MemoryStream(File.ReadAllBytes(openFileDialog1.FileName)));
                             this.cropImageControl1.SetImage(theOtherImg);
                             this.isFrontImg = true;
                         }
@@ -253,7 +255,7 @@ namespace WebScanCapture
                                 this.backFormat = ImageFormat.Tiff;
                             }
 
-                            Image theOtherImg = Image.FromFile(openFileDialog1.FileName);
+                            Image theOtherImg = Image.FromStream(new MemoryStream(File.ReadAllBytes(openFileDialog1.FileName)));
                             this.cropImageControl1.SetImage(theOtherImg);
                             this.isFrontImg = false;
 
@@ -284,8 +286,7 @@ namespace WebScanCapture
                                 this.errorProvider1.SetError(widthLabel2, "Invalid Entry.  Value must be numeric.");
                                 noError = false;
                             } else {
-                                // Fractions are dropped: 2.75 becomes 2 and 8.25 becomes 8.
-                                this.scanSizeX = (int)Math.Floor(SizeX);
+                                this.scanSizeX = SizeX;
                             }
                         }
 
@@ -294,15 +295,15 @@ namespace WebScanCapture
                                 this.errorProvider1.SetError(heightLabel2, "Invalid Entry.  Value must be numeric.");
                                 noError = false;
                             } else {
-                                this.scanSizeY = (int)Math.Floor(SizeY);
+                                this.scanSizeY = SizeY;
                             }
                         }
 
                         // Portrait swaps width and height, so the extents sent to the scanner
                         // follow the orientation.
                         if (noError && this.orientPortRadioButton.Checked) {
-                            int temp = this.scanSizeX;
-                            int stmp = this.scanSizeY;
+                            decimal temp = this.scanSizeX;
+                            decimal stmp = this.scanSizeY;
                             this.scanSizeX = stmp;
                             this.scanSizeY = temp;
                         }
@@ -457,12 +458,12 @@ namespace WebScanCapture
             } catch { }
 
             try {
-                // The extent is resolution times whole inches. At 200 dpi a personal check (6 x
-                // 2.75, floored to 6 x 2) gives 1200 x 400; portrait swaps it to 400 x 1200.
-                this.SetWIAProperty(item.Properties, "6151", (IMG_RESOLUTION * this.scanSizeX));
+                // The extent is resolution times inches. At 200 dpi a personal check (6 x 2.75)
+                // gives 1200 x 550; portrait swaps it to 550 x 1200.
+                this.SetWIAProperty(item.Properties, "6151", (int)(IMG_RESOLUTION * this.scanSizeX));
             } catch { }
             try {
-                this.SetWIAProperty(item.Properties, "6152", (IMG_RESOLUTION * this.scanSizeY));
+                this.SetWIAProperty(item.Properties, "6152", (int)(IMG_RESOLUTION * this.scanSizeY));
             } catch { }
 
             // The returned file's bytes are decoded with GDI+ below.
@@ -470,46 +471,47 @@ namespace WebScanCapture
 
             var data = (byte[])img.FileData.BinaryData;
             Image image;
-            using (var ms = new MemoryStream(data)) {
-                image = Image.FromStream(ms);
+            // The stream stays open: GDI+ may read the image from it for as long as the image
+            // lives.
+            var ms = new MemoryStream(data);
+            image = Image.FromStream(ms);
 
-                // The image is redrawn onto itself, so the black-and-white result replaces the
-                // scanned pixels in place. Graphics.FromImage throws for indexed pixel formats,
-                // and that surfaces as the scan error message.
-                using (var g = Graphics.FromImage(image)) {
-                    // create a color matrix object  
-                    float[][] matrix = new float[][]{
-                        new float[]{.299f, .299f, .299f, 0, 0},
-                        new float[]{.587f, .587f, .587f, 0, 0},
-                        new float[]{.114f, .114f, .114f, 0, 0},
-                        new float[]{0,     0,     0,     1, 0},
-                        new float[]{0,     0,     0,     0, 1}
-                    };
+            // The image is redrawn onto itself, so the black-and-white result replaces the
+            // scanned pixels in place. Graphics.FromImage throws for indexed pixel formats,
+            // and that surfaces as the scan error message.
+            using (var g = Graphics.FromImage(image)) {
+                // create a color matrix object  
+                float[][] matrix = new float[][]{
+                    new float[]{.299f, .299f, .299f, 0, 0},
+                    new float[]{.587f, .587f, .587f, 0, 0},
+                    new float[]{.114f, .114f, .114f, 0, 0},
+                    new float[]{0,     0,     0,     1, 0},
+                    new float[]{0,     0,     0,     0, 1}
+                };
 
-                    // create a image attributes and assign the color matrix   
-                    var attributes = new ImageAttributes();
-                    // Every output channel gets the same weighted sum, so the image turns gray
-                    // before the threshold. For RGB (200,100,50): 59.8 + 58.7 + 5.7 = 124.2, about
-                    // 0.49, which is below 0.8 and becomes black.
-                    attributes.SetColorMatrix(new ColorMatrix(matrix));
+                // create a image attributes and assign the color matrix   
+                var attributes = new ImageAttributes();
+                // Every output channel gets the same weighted sum, so the image turns gray
+                // before the threshold. For RGB (200,100,50): 59.8 + 58.7 + 5.7 = 124.2, about
+                // 0.49, which is below 0.8 and becomes black.
+                attributes.SetColorMatrix(new ColorMatrix(matrix));
 
-                    // set a specific threshold to all the color channels in order to apply blackwhite
-                    attributes.SetThreshold(0.8f);
+                // set a specific threshold to all the color channels in order to apply blackwhite
+                attributes.SetThreshold(0.8f);
 
-                    // get the size of the processed image object  
-                    var rect = new Rectangle(0, 0, image.Width, image.Height);
+                // get the size of the processed image object  
+                var rect = new Rectangle(0, 0, image.Width, image.Height);
 
-                    // create a image based on the grayscale image
-                    g.DrawImage(
-                        image, //original bitmap  
-                        rect,
-                        0, 0, image.Width, image.Height,
-                        GraphicsUnit.Pixel,
-                        attributes
-                    );
+                // create a image based on the grayscale image
+                g.DrawImage(
+                    image, //original bitmap  
+                    rect,
+                    0, 0, image.Width, image.Height,
+                    GraphicsUnit.Pixel,
+                    attributes
+                );
 
-                    cropImageControl1.SetImage(image);
-                }
+                cropImageControl1.SetImage(image);
             }
         }
 
