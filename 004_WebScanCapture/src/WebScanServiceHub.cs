@@ -34,6 +34,8 @@ namespace WebScanCapture
         /// </summary>
         public static bool discAfterShutdown = false;
 
+        private static readonly object connLock = new object();
+
         private static IHubContext _context = null;
         /// <summary>
         /// Static methods run with no hub instance or Context, so replies to the client must go
@@ -54,24 +56,28 @@ namespace WebScanCapture
 
         public override Task OnConnected()
         {
-            // Only one client may connect to the server
-            if (isConnected == false)
+            // Only one client may connect to the server. The lock lets only one of two clients
+            // connecting at once pass the check.
+            lock (connLock)
             {
-                isConnected = true;
-                // The owner's id is recorded here, and every client method checks against it. A
-                // rejected connection keeps running but fails those checks, which only log.
-                GlobalObjects.connID = Context.ConnectionId;
-                GlobalObjects.webScanCS.SetNotifyLogo(true);
-                GlobalObjects.webScanCS.ShowNotifyTooltip("WebScan client connected: " + Context.ConnectionId, ToolTipIcon.None);
-                GlobalObjects.webScanCS.WriteLogEntry(DateTime.Now, "WebScan client connected: " + Context.ConnectionId, 2);
-            }
-            // Reject subsequent connections
-            else
-            {
-                GlobalObjects.webScanCS.WriteLogEntry(DateTime.Now, "Error: additional connections are not allowed.  Client connection " + Context.ConnectionId + " has been quarantined.", 2);
-                // The second client is told it was refused but is not dropped. Its later calls all
-                // take the "Message failed" branch.
-                HubContext.Clients.Client(Context.ConnectionId).connFail("Error: another client is already connected to WebScan.");
+                if (isConnected == false)
+                {
+                    isConnected = true;
+                    // The owner's id is recorded here, and every client method checks against it. A
+                    // rejected connection keeps running but fails those checks, which only log.
+                    GlobalObjects.connID = Context.ConnectionId;
+                    GlobalObjects.webScanCS.SetNotifyLogo(true);
+                    GlobalObjects.webScanCS.ShowNotifyTooltip("WebScan client connected: " + Context.ConnectionId, ToolTipIcon.None);
+                    GlobalObjects.webScanCS.WriteLogEntry(DateTime.Now, "WebScan client connected: " + Context.ConnectionId, 2);
+                }
+                // Reject subsequent connections
+                else
+                {
+                    GlobalObjects.webScanCS.WriteLogEntry(DateTime.Now, "Error: additional connections are not allowed.  Client connection " + Context.ConnectionId + " has been quarantined.", 2);
+                    // The second client is told it was refused but is not dropped. Its later calls all
+                    // take the "Message failed" branch.
+                    HubContext.Clients.Client(Context.ConnectionId).connFail("Error: another client is already connected to WebScan.");
+                }
             }
 
             return base.OnConnected();
