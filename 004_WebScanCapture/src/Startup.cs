@@ -82,12 +82,14 @@ namespace WebScanCapture
                     IV = System.Text.ASCIIEncoding.ASCII.GetBytes(IV)
                 };
 
-                var fileStream = new FileStream(domainXmlPath, FileMode.Open, FileAccess.Read);
-                var cryptoTransform = desEncryption.CreateDecryptor();
-                var cryptoStream = new CryptoStream(fileStream, cryptoTransform, CryptoStreamMode.Read);
-                xmlString = new StreamReader(cryptoStream).ReadToEnd();
-                cryptoStream.Close();
-                fileStream.Close();
+                using (var fileStream = new FileStream(domainXmlPath, FileMode.Open, FileAccess.Read))
+                {
+                    var cryptoTransform = desEncryption.CreateDecryptor();
+                    var cryptoStream = new CryptoStream(fileStream, cryptoTransform, CryptoStreamMode.Read);
+                    xmlString = new StreamReader(cryptoStream).ReadToEnd();
+                    cryptoStream.Close();
+                    fileStream.Close();
+                }
 
                 var xmlDocument = new XmlDocument();
                 xmlDocument.LoadXml(xmlString);

@@ -1191,12 +1191,15 @@ namespace WebScanCapture
                 // throws, the catch shows an error, and the updater stays off.
                 cryptic.Key = System.Text.Encoding.ASCII.GetBytes(Keys.GetKeyString());
                 cryptic.IV = System.Text.Encoding.ASCII.GetBytes(Keys.GetVectString());
-                FileStream fForm = new FileStream(ucFile, FileMode.Open, FileAccess.Read);
-                ICryptoTransform des = cryptic.CreateDecryptor();
-                CryptoStream eForm = new CryptoStream(fForm, des, CryptoStreamMode.Read);
-                String xContent = new StreamReader(eForm).ReadToEnd();
-                eForm.Close();
-                fForm.Close();
+                String xContent;
+                using (FileStream fForm = new FileStream(ucFile, FileMode.Open, FileAccess.Read))
+                {
+                    ICryptoTransform des = cryptic.CreateDecryptor();
+                    CryptoStream eForm = new CryptoStream(fForm, des, CryptoStreamMode.Read);
+                    xContent = new StreamReader(eForm).ReadToEnd();
+                    eForm.Close();
+                    fForm.Close();
+                }
                                                 
                 //Get the update uri root
                 XmlDocument updateDoc = new XmlDocument();
