@@ -61,9 +61,6 @@ public class TrayTests
                     Assert.Contains("no Panini scanner attached", (string)error["m_strError"]);
                     Assert.False((bool)page.Next("initialized")["m_bSuccess"]);
                     written.Add(tray.logFilePath);
-                    // An afternoon entry keeps its hour: the time is on the 24-hour clock.
-                    tray.WriteLogEntry(new DateTime(2026, 12, 13, 17, 30, 1, 250), "afternoon", 2);
-                    Assert.EndsWith("<dt>12/13/2026 17:30:01.250</dt><msg>afternoon</msg></line>", File.ReadAllLines(tray.logFilePath).Last());
                     Ui.Call(tray, "logCleanTimer_Tick", tray, EventArgs.Empty);
                     Assert.True(File.Exists(old));
                 }

@@ -471,47 +471,46 @@ namespace WebScanCapture
 
             var data = (byte[])img.FileData.BinaryData;
             Image image;
-            // The stream stays open: GDI+ may read the image from it for as long as the image
-            // lives.
-            var ms = new MemoryStream(data);
-            image = Image.FromStream(ms);
+            using (var ms = new MemoryStream(data)) {
+                image = Image.FromStream(ms);
 
-            // The image is redrawn onto itself, so the black-and-white result replaces the
-            // scanned pixels in place. Graphics.FromImage throws for indexed pixel formats,
-            // and that surfaces as the scan error message.
-            using (var g = Graphics.FromImage(image)) {
-                // create a color matrix object  
-                float[][] matrix = new float[][]{
-                    new float[]{.299f, .299f, .299f, 0, 0},
-                    new float[]{.587f, .587f, .587f, 0, 0},
-                    new float[]{.114f, .114f, .114f, 0, 0},
-                    new float[]{0,     0,     0,     1, 0},
-                    new float[]{0,     0,     0,     0, 1}
-                };
+                // The image is redrawn onto itself, so the black-and-white result replaces the
+                // scanned pixels in place. Graphics.FromImage throws for indexed pixel formats,
+                // and that surfaces as the scan error message.
+                using (var g = Graphics.FromImage(image)) {
+                    // create a color matrix object  
+                    float[][] matrix = new float[][]{
+                        new float[]{.299f, .299f, .299f, 0, 0},
+                        new float[]{.587f, .587f, .587f, 0, 0},
+                        new float[]{.114f, .114f, .114f, 0, 0},
+                        new float[]{0,     0,     0,     1, 0},
+                        new float[]{0,     0,     0,     0, 1}
+                    };
 
-                // create a image attributes and assign the color matrix   
-                var attributes = new ImageAttributes();
-                // Every output channel gets the same weighted sum, so the image turns gray
-                // before the threshold. For RGB (200,100,50): 59.8 + 58.7 + 5.7 = 124.2, about
-                // 0.49, which is below 0.8 and becomes black.
-                attributes.SetColorMatrix(new ColorMatrix(matrix));
+                    // create a image attributes and assign the color matrix   
+                    var attributes = new ImageAttributes();
+                    // Every output channel gets the same weighted sum, so the image turns gray
+                    // before the threshold. For RGB (200,100,50): 59.8 + 58.7 + 5.7 = 124.2, about
+                    // 0.49, which is below 0.8 and becomes black.
+                    attributes.SetColorMatrix(new ColorMatrix(matrix));
 
-                // set a specific threshold to all the color channels in order to apply blackwhite
-                attributes.SetThreshold(0.8f);
+                    // set a specific threshold to all the color channels in order to apply blackwhite
+                    attributes.SetThreshold(0.8f);
 
-                // get the size of the processed image object  
-                var rect = new Rectangle(0, 0, image.Width, image.Height);
+                    // get the size of the processed image object  
+                    var rect = new Rectangle(0, 0, image.Width, image.Height);
 
-                // create a image based on the grayscale image
-                g.DrawImage(
-                    image, //original bitmap  
-                    rect,
-                    0, 0, image.Width, image.Height,
-                    GraphicsUnit.Pixel,
-                    attributes
-                );
+                    // create a image based on the grayscale image
+                    g.DrawImage(
+                        image, //original bitmap  
+                        rect,
+                        0, 0, image.Width, image.Height,
+                        GraphicsUnit.Pixel,
+                        attributes
+                    );
 
-                cropImageControl1.SetImage(image);
+                    cropImageControl1.SetImage(image);
+                }
             }
         }
 
