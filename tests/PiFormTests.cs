@@ -56,6 +56,7 @@ public class PiFormTests : IDisposable
                 foreach (var cert in Certs) store.Remove(cert);
             }
         File.Delete(NetshState);
+        Control.CheckForIllegalCrossThreadCalls = false;
     }
 
     // Through WebScanCapture's own readers: Startup's origin list and the tray's update URL.
@@ -100,6 +101,8 @@ public class PiFormTests : IDisposable
                 Ui.Get<TextBox>(form, "remoteDomainTextBox").Text = origin;
                 Ui.Click(form, "addDomainButton");
             }
+            // A step control the worker changes without Invoke throws.
+            Control.CheckForIllegalCrossThreadCalls = true;
             Ui.Click(form, "nextButton");
             Assert.True(Ui.Wait(() => !Ui.Get<Thread>(form, "piSubsThread").IsAlive, 60000));
 

@@ -515,6 +515,8 @@ namespace WebScanCap_PostInstall {
             AddUrlAclLabelDelegate taLblDel;
             AddPathPbImageDelegate pwPbDel;
             AddPathLabelDelegate pwLblDel;
+            StartWsPbImageDelegate swPbDel;
+            StartWsLabelDelegate swLblDel;
             FormCloseDelegate formDel;
             SetOkButtonVisibleDelegate okDel;
             CloseIconDelegate closeIcon;
@@ -690,8 +692,24 @@ namespace WebScanCap_PostInstall {
                 addPathVarLabel.Text = "Adding 'Path' System Environment Variable...";
             }
 
-            startWsPictureBox.Image = Image.FromFile(rootDir + "\\img\\wait.gif");
-            startWsLabel.Text = "Starting WebScan Service...";
+            if (this.startWsPictureBox.InvokeRequired)
+            {
+                swPbDel = new StartWsPbImageDelegate(Del_StartWsPbImage);
+                this.Invoke(swPbDel, new object[] { rootDir + "\\img\\wait.gif" });
+            }
+            else
+            {
+                startWsPictureBox.Image = Image.FromFile(rootDir + "\\img\\wait.gif");
+            }
+            if (this.startWsLabel.InvokeRequired)
+            {
+                swLblDel = new StartWsLabelDelegate(Del_StartWsLabel);
+                this.Invoke(swLblDel, new object[] { "Starting WebScan Service..." });
+            }
+            else
+            {
+                startWsLabel.Text = "Starting WebScan Service...";
+            }
 
             CopyConfig();
 
