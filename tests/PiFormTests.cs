@@ -48,6 +48,7 @@ public class PiFormTests : IDisposable
     {
         foreach (var dir in new[] { Config, Ui.Data + "/PostInstall" })
             if (Directory.Exists(dir)) Directory.Delete(dir, true);
+        File.Delete(Ui.Data + "/PostInstall");
         Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\WebScanCapture", false);
         foreach (var name in new[] { StoreName.Root, StoreName.My })
             using (var store = new X509Store(name, StoreLocation.LocalMachine))
@@ -210,5 +211,15 @@ public class PiFormTests : IDisposable
             Assert.IsType<long>(key.GetValue("LastModDT"));
         }
         Assert.Contains("urlacl https://127.0.0.1:58080/ Everyone", File.ReadAllLines(NetshState));
+
+        // A file in the log folder's place: Load cannot make the folder, and closes the form all the same.
+        Directory.Delete(Ui.Data + "/PostInstall", true);
+        File.WriteAllText(Ui.Data + "/PostInstall", "");
+        Ui.Run(() =>
+        {
+            var form = new PiForm();
+            form.Show();
+            Assert.True(form.IsDisposed);
+        });
     }
 }

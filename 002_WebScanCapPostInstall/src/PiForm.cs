@@ -375,7 +375,10 @@ namespace WebScanCap_PostInstall {
             }
             catch (Exception ex)
             {
-                logWriter.WriteLine(DateTime.Now.ToLocalTime().ToString() + " -- FormLoad Exception: " + ex.Message);
+                if (logWriter != null)
+                {
+                    logWriter.WriteLine(DateTime.Now.ToLocalTime().ToString() + " -- FormLoad Exception: " + ex.Message);
+                }
                 this.Close();
             }
 
@@ -491,8 +494,11 @@ namespace WebScanCap_PostInstall {
 
         private void PiForm_FormClosing(object sender, FormClosingEventArgs e)
         {
-            logWriter.Dispose();
-            logWriter.Close();
+            if (logWriter != null)
+            {
+                logWriter.Dispose();
+                logWriter.Close();
+            }
         }
 
         private void RunPostInstallSubs()
