@@ -1101,7 +1101,7 @@ namespace WebScanCap_PostInstall {
                 if (checkUpdatesCheckBox.Checked)
                 {
                     xmlString += "\t<CheckUpdate>Y</CheckUpdate>\r\n";
-                    xmlString += "\t<UpdateURL>" + updateUrlTextBox.Text.Trim() + "</UpdateURL>\r\n";
+                    xmlString += "\t<UpdateURL>" + System.Security.SecurityElement.Escape(updateUrlTextBox.Text.Trim()) + "</UpdateURL>\r\n";
 
                 }
                 else
@@ -1223,7 +1223,7 @@ namespace WebScanCap_PostInstall {
                 string xmlString = "<root>\r\n";
                 for (int i = 0; i < remoteDomainListBox.Items.Count; i++)
                 {
-                    xmlString += "\t<domain>" + remoteDomainListBox.Items[i] + "</domain>\r\n";
+                    xmlString += "\t<domain>" + System.Security.SecurityElement.Escape(remoteDomainListBox.Items[i].ToString()) + "</domain>\r\n";
                 }
                 xmlString += "</root>";
 
