@@ -2324,7 +2324,7 @@ namespace WebScanCap_PostInstall {
                     if (!hasNode)
                     {
                         XmlNode newNode = destXmlDoc.CreateNode("element", tempName, "");
-                        newNode.InnerText = tempValue;
+                        newNode.InnerXml = tempValue;
 
                         destNode.InsertBefore(newNode, destNode.ChildNodes[i]);
                     }
@@ -2411,7 +2411,7 @@ namespace WebScanCap_PostInstall {
                     if (!hasNode)
                     {
                         XmlNode newNode = destXmlDoc.CreateNode("element", tempName, "");
-                        newNode.InnerText = tempValue;
+                        newNode.InnerXml = tempValue;
 
                         destNode.InsertBefore(newNode, destNode.ChildNodes[i]);
                     }
