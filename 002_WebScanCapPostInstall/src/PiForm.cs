@@ -795,6 +795,7 @@ namespace WebScanCap_PostInstall {
             try
             {
                 logWriter.WriteLine("***** Begin Copying Configuration Files *****");
+                bool xmlUpdated = true;
 
                 if (copyConfigPanel.InvokeRequired)
                 {
@@ -903,11 +904,11 @@ namespace WebScanCap_PostInstall {
                 {
                     if (File.Exists(rootDir + "\\temp\\panini.xml"))
                     {
-                        UpdateXmlFile(rootDir + "\\temp\\panini.xml", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\WELSAVO\\WebScan\\config\\panini.xml");
+                        xmlUpdated &= UpdateXmlFile(rootDir + "\\temp\\panini.xml", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\WELSAVO\\WebScan\\config\\panini.xml");
                     }
                     else
                     {
-                        UpdateXmlFile(rootDir + "\\panini.xml", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\WELSAVO\\WebScan\\config\\panini.xml");
+                        xmlUpdated &= UpdateXmlFile(rootDir + "\\panini.xml", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\WELSAVO\\WebScan\\config\\panini.xml");
                     }
                 }
                 logWriter.WriteLine(DateTime.Now.ToLocalTime().ToString() + " -- \"panini.xml\" copied successfully");
@@ -927,11 +928,11 @@ namespace WebScanCap_PostInstall {
                 {
                     if (File.Exists(rootDir + "\\temp\\dcc.xml"))
                     {
-                        UpdateXmlFile(rootDir + "\\temp\\dcc.xml", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\WELSAVO\\WebScan\\config\\dcc.xml");
+                        xmlUpdated &= UpdateXmlFile(rootDir + "\\temp\\dcc.xml", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\WELSAVO\\WebScan\\config\\dcc.xml");
                     }
                     else
                     {
-                        UpdateXmlFile(rootDir + "\\dcc.xml", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\WELSAVO\\WebScan\\config\\dcc.xml");
+                        xmlUpdated &= UpdateXmlFile(rootDir + "\\dcc.xml", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\WELSAVO\\WebScan\\config\\dcc.xml");
                     }
                 }
                 logWriter.WriteLine(DateTime.Now.ToLocalTime().ToString() + " -- \"dcc.xml\" copied successfully");
@@ -951,11 +952,11 @@ namespace WebScanCap_PostInstall {
                 {
                     if (File.Exists(rootDir + "\\temp\\canon.xml"))
                     {
-                        UpdateXmlFile(rootDir + "\\temp\\canon.xml", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\WELSAVO\\WebScan\\config\\canon.xml");
+                        xmlUpdated &= UpdateXmlFile(rootDir + "\\temp\\canon.xml", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\WELSAVO\\WebScan\\config\\canon.xml");
                     }
                     else
                     {
-                        UpdateXmlFile(rootDir + "\\canon.xml", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\WELSAVO\\WebScan\\config\\canon.xml");
+                        xmlUpdated &= UpdateXmlFile(rootDir + "\\canon.xml", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\WELSAVO\\WebScan\\config\\canon.xml");
                     }
                 }
                 logWriter.WriteLine(DateTime.Now.ToLocalTime().ToString() + " -- \"canon.xml\" copied successfully");
@@ -975,11 +976,11 @@ namespace WebScanCap_PostInstall {
                 {
                     if (File.Exists(rootDir + "\\temp\\update.xml"))
                     {
-                        UpdateEncryptXmlFile(rootDir + "\\temp\\update.xml", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\WELSAVO\\WebScan\\config\\update.xml");
+                        xmlUpdated &= UpdateEncryptXmlFile(rootDir + "\\temp\\update.xml", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\WELSAVO\\WebScan\\config\\update.xml");
                     }
                     else
                     {
-                        UpdateEncryptXmlFile(rootDir + "\\update.xml", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\WELSAVO\\WebScan\\config\\update.xml");
+                        xmlUpdated &= UpdateEncryptXmlFile(rootDir + "\\update.xml", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\WELSAVO\\WebScan\\config\\update.xml");
                     }
                 }
                 logWriter.WriteLine(DateTime.Now.ToLocalTime().ToString() + " -- \"update.xml\" copied successfully");
@@ -999,14 +1000,19 @@ namespace WebScanCap_PostInstall {
                 {
                     if (File.Exists(rootDir + "\\temp\\domain.xml"))
                     {
-                        UpdateEncryptXmlFile(rootDir + "\\temp\\domain.xml", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\WELSAVO\\WebScan\\config\\domain.xml");
+                        xmlUpdated &= UpdateEncryptXmlFile(rootDir + "\\temp\\domain.xml", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\WELSAVO\\WebScan\\config\\domain.xml");
                     }
                     else
                     {
-                        UpdateEncryptXmlFile(rootDir + "\\domain.xml", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\WELSAVO\\WebScan\\config\\domain.xml");
+                        xmlUpdated &= UpdateEncryptXmlFile(rootDir + "\\domain.xml", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\WELSAVO\\WebScan\\config\\domain.xml");
                     }
                 }
                 logWriter.WriteLine(DateTime.Now.ToLocalTime().ToString() + " -- \"domain.xml\" copied successfully");
+
+                if (!xmlUpdated)
+                {
+                    throw new Exception("Failed to update the existing XML configuration files.");
+                }
 
                 if (copyConfigPictureBox.InvokeRequired)
                 {
