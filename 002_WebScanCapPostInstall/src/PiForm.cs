@@ -1680,6 +1680,7 @@ namespace WebScanCap_PostInstall {
                         StdOutToFile.Append(cmdProcess.StandardOutput.ReadToEnd());
                     }
                     string returnStr = StdOutToFile.ToString();
+                    cmdProcess.Dispose();
 
                     if (returnStr.IndexOf("SSL Certificate successfully added") > -1)
                     {
@@ -1845,6 +1846,7 @@ namespace WebScanCap_PostInstall {
                     StdOutToFile.Append(cmdProcess.StandardOutput.ReadToEnd());
                 }
                 string returnStr = StdOutToFile.ToString();
+                cmdProcess.Dispose();
 
                 if (returnStr.IndexOf("URL reservation successfully added") > -1 ||
                     returnStr.IndexOf("Cannot create a file when that file already exists") > -1)
@@ -2480,6 +2482,7 @@ namespace WebScanCap_PostInstall {
                 StdOutToFile.Append(cmdProcess.StandardOutput.ReadToEnd());
             }
             string returnStr = StdOutToFile.ToString();
+            cmdProcess.Dispose();
 
             List<CertBindStruct> certBindStructLst = new List<CertBindStruct>();
 
@@ -2556,6 +2559,7 @@ namespace WebScanCap_PostInstall {
                 StdOutToFile.Append(cmdProcess.StandardOutput.ReadToEnd());
             }
             string returnStr = StdOutToFile.ToString();
+            cmdProcess.Dispose();
         }
     }
 }
