@@ -2110,34 +2110,34 @@ namespace WebScanCap_PostInstall {
                     {
                         if (wssItems[i].majorNum < newItem.majorNum)
                         {
-                            break;
+                            continue;
                         }
                         else if (wssItems[i].majorNum > newItem.majorNum)
                         {
                             newItem = wssItems[i];
-                            break;
+                            continue;
                         }
                         else
                         {
-                            if (wssItems[i].buildNum < newItem.buildNum)
+                            if (wssItems[i].minorNum < newItem.minorNum)
                             {
-                                break;
+                                continue;
                             }
-                            else if (wssItems[i].buildNum > newItem.buildNum)
+                            else if (wssItems[i].minorNum > newItem.minorNum)
                             {
                                 newItem = wssItems[i];
-                                break;
+                                continue;
                             }
                             else
                             {
-                                if (wssItems[i].minorNum < newItem.minorNum)
+                                if (wssItems[i].buildNum < newItem.buildNum)
                                 {
-                                    break;
+                                    continue;
                                 }
-                                else if (wssItems[i].minorNum > newItem.minorNum)
+                                else if (wssItems[i].buildNum > newItem.buildNum)
                                 {
                                     newItem = wssItems[i];
-                                    break;
+                                    continue;
                                 }
                             }
                         }
