@@ -375,7 +375,10 @@ namespace WebScanCap_PostInstall {
             }
             catch (Exception ex)
             {
-                logWriter.WriteLine(DateTime.Now.ToLocalTime().ToString() + " -- FormLoad Exception: " + ex.Message);
+                if (logWriter != null)
+                {
+                    logWriter.WriteLine(DateTime.Now.ToLocalTime().ToString() + " -- FormLoad Exception: " + ex.Message);
+                }
                 this.Close();
             }
 
@@ -491,8 +494,11 @@ namespace WebScanCap_PostInstall {
 
         private void PiForm_FormClosing(object sender, FormClosingEventArgs e)
         {
-            logWriter.Dispose();
-            logWriter.Close();
+            if (logWriter != null)
+            {
+                logWriter.Dispose();
+                logWriter.Close();
+            }
         }
 
         private void RunPostInstallSubs()
@@ -515,6 +521,8 @@ namespace WebScanCap_PostInstall {
             AddUrlAclLabelDelegate taLblDel;
             AddPathPbImageDelegate pwPbDel;
             AddPathLabelDelegate pwLblDel;
+            StartWsPbImageDelegate swPbDel;
+            StartWsLabelDelegate swLblDel;
             FormCloseDelegate formDel;
             SetOkButtonVisibleDelegate okDel;
             CloseIconDelegate closeIcon;
@@ -690,8 +698,24 @@ namespace WebScanCap_PostInstall {
                 addPathVarLabel.Text = "Adding 'Path' System Environment Variable...";
             }
 
-            startWsPictureBox.Image = Image.FromFile(rootDir + "\\img\\wait.gif");
-            startWsLabel.Text = "Starting WebScan Service...";
+            if (this.startWsPictureBox.InvokeRequired)
+            {
+                swPbDel = new StartWsPbImageDelegate(Del_StartWsPbImage);
+                this.Invoke(swPbDel, new object[] { rootDir + "\\img\\wait.gif" });
+            }
+            else
+            {
+                startWsPictureBox.Image = Image.FromFile(rootDir + "\\img\\wait.gif");
+            }
+            if (this.startWsLabel.InvokeRequired)
+            {
+                swLblDel = new StartWsLabelDelegate(Del_StartWsLabel);
+                this.Invoke(swLblDel, new object[] { "Starting WebScan Service..." });
+            }
+            else
+            {
+                startWsLabel.Text = "Starting WebScan Service...";
+            }
 
             CopyConfig();
 
@@ -771,6 +795,7 @@ namespace WebScanCap_PostInstall {
             try
             {
                 logWriter.WriteLine("***** Begin Copying Configuration Files *****");
+                bool xmlUpdated = true;
 
                 if (copyConfigPanel.InvokeRequired)
                 {
@@ -879,11 +904,11 @@ namespace WebScanCap_PostInstall {
                 {
                     if (File.Exists(rootDir + "\\temp\\panini.xml"))
                     {
-                        UpdateXmlFile(rootDir + "\\temp\\panini.xml", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\WELSAVO\\WebScan\\config\\panini.xml");
+                        xmlUpdated &= UpdateXmlFile(rootDir + "\\temp\\panini.xml", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\WELSAVO\\WebScan\\config\\panini.xml");
                     }
                     else
                     {
-                        UpdateXmlFile(rootDir + "\\panini.xml", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\WELSAVO\\WebScan\\config\\panini.xml");
+                        xmlUpdated &= UpdateXmlFile(rootDir + "\\panini.xml", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\WELSAVO\\WebScan\\config\\panini.xml");
                     }
                 }
                 logWriter.WriteLine(DateTime.Now.ToLocalTime().ToString() + " -- \"panini.xml\" copied successfully");
@@ -903,11 +928,11 @@ namespace WebScanCap_PostInstall {
                 {
                     if (File.Exists(rootDir + "\\temp\\dcc.xml"))
                     {
-                        UpdateXmlFile(rootDir + "\\temp\\dcc.xml", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\WELSAVO\\WebScan\\config\\dcc.xml");
+                        xmlUpdated &= UpdateXmlFile(rootDir + "\\temp\\dcc.xml", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\WELSAVO\\WebScan\\config\\dcc.xml");
                     }
                     else
                     {
-                        UpdateXmlFile(rootDir + "\\dcc.xml", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\WELSAVO\\WebScan\\config\\dcc.xml");
+                        xmlUpdated &= UpdateXmlFile(rootDir + "\\dcc.xml", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\WELSAVO\\WebScan\\config\\dcc.xml");
                     }
                 }
                 logWriter.WriteLine(DateTime.Now.ToLocalTime().ToString() + " -- \"dcc.xml\" copied successfully");
@@ -927,11 +952,11 @@ namespace WebScanCap_PostInstall {
                 {
                     if (File.Exists(rootDir + "\\temp\\canon.xml"))
                     {
-                        UpdateXmlFile(rootDir + "\\temp\\canon.xml", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\WELSAVO\\WebScan\\config\\canon.xml");
+                        xmlUpdated &= UpdateXmlFile(rootDir + "\\temp\\canon.xml", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\WELSAVO\\WebScan\\config\\canon.xml");
                     }
                     else
                     {
-                        UpdateXmlFile(rootDir + "\\canon.xml", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\WELSAVO\\WebScan\\config\\canon.xml");
+                        xmlUpdated &= UpdateXmlFile(rootDir + "\\canon.xml", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\WELSAVO\\WebScan\\config\\canon.xml");
                     }
                 }
                 logWriter.WriteLine(DateTime.Now.ToLocalTime().ToString() + " -- \"canon.xml\" copied successfully");
@@ -951,11 +976,11 @@ namespace WebScanCap_PostInstall {
                 {
                     if (File.Exists(rootDir + "\\temp\\update.xml"))
                     {
-                        UpdateEncryptXmlFile(rootDir + "\\temp\\update.xml", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\WELSAVO\\WebScan\\config\\update.xml");
+                        xmlUpdated &= UpdateEncryptXmlFile(rootDir + "\\temp\\update.xml", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\WELSAVO\\WebScan\\config\\update.xml");
                     }
                     else
                     {
-                        UpdateEncryptXmlFile(rootDir + "\\update.xml", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\WELSAVO\\WebScan\\config\\update.xml");
+                        xmlUpdated &= UpdateEncryptXmlFile(rootDir + "\\update.xml", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\WELSAVO\\WebScan\\config\\update.xml");
                     }
                 }
                 logWriter.WriteLine(DateTime.Now.ToLocalTime().ToString() + " -- \"update.xml\" copied successfully");
@@ -975,14 +1000,19 @@ namespace WebScanCap_PostInstall {
                 {
                     if (File.Exists(rootDir + "\\temp\\domain.xml"))
                     {
-                        UpdateEncryptXmlFile(rootDir + "\\temp\\domain.xml", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\WELSAVO\\WebScan\\config\\domain.xml");
+                        xmlUpdated &= UpdateEncryptXmlFile(rootDir + "\\temp\\domain.xml", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\WELSAVO\\WebScan\\config\\domain.xml");
                     }
                     else
                     {
-                        UpdateEncryptXmlFile(rootDir + "\\domain.xml", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\WELSAVO\\WebScan\\config\\domain.xml");
+                        xmlUpdated &= UpdateEncryptXmlFile(rootDir + "\\domain.xml", Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\WELSAVO\\WebScan\\config\\domain.xml");
                     }
                 }
                 logWriter.WriteLine(DateTime.Now.ToLocalTime().ToString() + " -- \"domain.xml\" copied successfully");
+
+                if (!xmlUpdated)
+                {
+                    throw new Exception("Failed to update the existing XML configuration files.");
+                }
 
                 if (copyConfigPictureBox.InvokeRequired)
                 {
@@ -1077,7 +1107,7 @@ namespace WebScanCap_PostInstall {
                 if (checkUpdatesCheckBox.Checked)
                 {
                     xmlString += "\t<CheckUpdate>Y</CheckUpdate>\r\n";
-                    xmlString += "\t<UpdateURL>" + updateUrlTextBox.Text.Trim() + "</UpdateURL>\r\n";
+                    xmlString += "\t<UpdateURL>" + System.Security.SecurityElement.Escape(updateUrlTextBox.Text.Trim()) + "</UpdateURL>\r\n";
 
                 }
                 else
@@ -1199,7 +1229,7 @@ namespace WebScanCap_PostInstall {
                 string xmlString = "<root>\r\n";
                 for (int i = 0; i < remoteDomainListBox.Items.Count; i++)
                 {
-                    xmlString += "\t<domain>" + remoteDomainListBox.Items[i] + "</domain>\r\n";
+                    xmlString += "\t<domain>" + System.Security.SecurityElement.Escape(remoteDomainListBox.Items[i].ToString()) + "</domain>\r\n";
                 }
                 xmlString += "</root>";
 
@@ -1650,6 +1680,7 @@ namespace WebScanCap_PostInstall {
                         StdOutToFile.Append(cmdProcess.StandardOutput.ReadToEnd());
                     }
                     string returnStr = StdOutToFile.ToString();
+                    cmdProcess.Dispose();
 
                     if (returnStr.IndexOf("SSL Certificate successfully added") > -1)
                     {
@@ -1815,6 +1846,7 @@ namespace WebScanCap_PostInstall {
                     StdOutToFile.Append(cmdProcess.StandardOutput.ReadToEnd());
                 }
                 string returnStr = StdOutToFile.ToString();
+                cmdProcess.Dispose();
 
                 if (returnStr.IndexOf("URL reservation successfully added") > -1 ||
                     returnStr.IndexOf("Cannot create a file when that file already exists") > -1)
@@ -2078,34 +2110,34 @@ namespace WebScanCap_PostInstall {
                     {
                         if (wssItems[i].majorNum < newItem.majorNum)
                         {
-                            break;
+                            continue;
                         }
                         else if (wssItems[i].majorNum > newItem.majorNum)
                         {
                             newItem = wssItems[i];
-                            break;
+                            continue;
                         }
                         else
                         {
-                            if (wssItems[i].buildNum < newItem.buildNum)
+                            if (wssItems[i].minorNum < newItem.minorNum)
                             {
-                                break;
+                                continue;
                             }
-                            else if (wssItems[i].buildNum > newItem.buildNum)
+                            else if (wssItems[i].minorNum > newItem.minorNum)
                             {
                                 newItem = wssItems[i];
-                                break;
+                                continue;
                             }
                             else
                             {
-                                if (wssItems[i].minorNum < newItem.minorNum)
+                                if (wssItems[i].buildNum < newItem.buildNum)
                                 {
-                                    break;
+                                    continue;
                                 }
-                                else if (wssItems[i].minorNum > newItem.minorNum)
+                                else if (wssItems[i].buildNum > newItem.buildNum)
                                 {
                                     newItem = wssItems[i];
-                                    break;
+                                    continue;
                                 }
                             }
                         }
@@ -2300,7 +2332,7 @@ namespace WebScanCap_PostInstall {
                     if (!hasNode)
                     {
                         XmlNode newNode = destXmlDoc.CreateNode("element", tempName, "");
-                        newNode.InnerText = tempValue;
+                        newNode.InnerXml = tempValue;
 
                         destNode.InsertBefore(newNode, destNode.ChildNodes[i]);
                     }
@@ -2387,7 +2419,7 @@ namespace WebScanCap_PostInstall {
                     if (!hasNode)
                     {
                         XmlNode newNode = destXmlDoc.CreateNode("element", tempName, "");
-                        newNode.InnerText = tempValue;
+                        newNode.InnerXml = tempValue;
 
                         destNode.InsertBefore(newNode, destNode.ChildNodes[i]);
                     }
@@ -2450,6 +2482,7 @@ namespace WebScanCap_PostInstall {
                 StdOutToFile.Append(cmdProcess.StandardOutput.ReadToEnd());
             }
             string returnStr = StdOutToFile.ToString();
+            cmdProcess.Dispose();
 
             List<CertBindStruct> certBindStructLst = new List<CertBindStruct>();
 
@@ -2526,6 +2559,7 @@ namespace WebScanCap_PostInstall {
                 StdOutToFile.Append(cmdProcess.StandardOutput.ReadToEnd());
             }
             string returnStr = StdOutToFile.ToString();
+            cmdProcess.Dispose();
         }
     }
 }
