@@ -93,7 +93,7 @@ namespace WebScanCapture
                 if (shutdownCalled)
                 {
                     ShutdownCompleteEventArgs args = new ShutdownCompleteEventArgs();
-                    args.m_bSuccess = true;
+                    args.m_bSuccess = false;
                     args.m_strShutDownStat = "Failed to shutdown scanner: " + ex.Message;
                     WebScanCaptureMain.OnShutdownComplete(this, args);
                     shutdownCalled = false;
