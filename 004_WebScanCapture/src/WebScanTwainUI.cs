@@ -168,6 +168,7 @@ namespace WebScanCapture
                         this.Close();
                         return;
                     }
+                    tkOpenBool = true;
 
                     a_strStatus = "";
                     string a_setMemXfer = "ICAP_XFERMECH,TWON_ONEVALUE,TWTY_UINT16,2";
@@ -175,6 +176,8 @@ namespace WebScanCapture
                     if (rc != TWAINCSToolkit.STS.SUCCESS)
                     {
                         MessageBox.Show("Could not set the memory transfer mechanism. sts=" + rc + " -- szStatus=" + a_strStatus);
+                        twainToolkit.CloseDriver();
+                        tkOpenBool = false;
                         openCloseButton.Text = "Open";
                         setDefaultButton.Enabled = false;
                         settingsButton.Enabled = false;
@@ -190,6 +193,8 @@ namespace WebScanCapture
                     if (rc != TWAINCSToolkit.STS.SUCCESS)
                     {
                         MessageBox.Show("Could not set the indicator capability. sts=" + rc + " -- szStatus=" + a_strStatus);
+                        twainToolkit.CloseDriver();
+                        tkOpenBool = false;
                         openCloseButton.Text = "Open";
                         setDefaultButton.Enabled = false;
                         settingsButton.Enabled = false;
@@ -275,12 +280,15 @@ namespace WebScanCapture
                     micrLabel.Text = "MICR:";
                     pictureBox1.Image = null;
                     pictureBox2.Image = null;
-
-                    tkOpenBool = true;
                 }
                 catch (Exception ex)
                 {
                     MessageBox.Show(ex.ToString());
+                    if (tkOpenBool)
+                    {
+                        twainToolkit.CloseDriver();
+                        tkOpenBool = false;
+                    }
                     openCloseButton.Text = "Open";
                     setDefaultButton.Enabled = false;
                     settingsButton.Enabled = false;
