@@ -352,7 +352,7 @@ namespace WebScanCapture
                                                     openCloseButton.Text = "Close";
                                                     setDefaultButton.Enabled = true;
                                                     settingsButton.Enabled = true;
-                                                    capModeComboBox.Enabled = true;
+                                                    capModeComboBox.Enabled = duplexAvailableBool;
 
                                                     // Keep track of the fact that ToolKit is now open
                                                     tkOpenBool = true;

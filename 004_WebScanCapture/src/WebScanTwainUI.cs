@@ -272,8 +272,8 @@ namespace WebScanCapture
                     openCloseButton.Text = "Close";
                     setDefaultButton.Enabled = true;
                     settingsButton.Enabled = true;
-                    capModeComboBox.SelectedIndex = -1;
-                    capModeComboBox.Enabled = true;
+                    capModeComboBox.SelectedIndex = duplexAvailableBool ? -1 : 0;
+                    capModeComboBox.Enabled = duplexAvailableBool;
                     scanItemsComboBox.Items.Clear();
                     itemNumLabel.Text = "Item Number:";
                     seqNumLabel.Text = "Seq. Number:";
