@@ -208,9 +208,11 @@ namespace WebScanCapture
                     string a_setDuplex = "CAP_DUPLEX";
 
                     rc = twainToolkit.Send("DG_CONTROL", "DAT_CAPABILITY", "MSG_GETCURRENT", ref a_setDuplex, ref a_strStatus);
-                    if (rc != TWAINCSToolkit.STS.SUCCESS)
+                    if (rc != TWAINCSToolkit.STS.SUCCESS && rc != TWAINCSToolkit.STS.CAPUNSUPPORTED)
                     {
                         MessageBox.Show("Could not set the indicator capability. sts=" + rc + " -- szStatus=" + a_strStatus);
+                        twainToolkit.CloseDriver();
+                        tkOpenBool = false;
                         openCloseButton.Text = "Open";
                         setDefaultButton.Enabled = false;
                         settingsButton.Enabled = false;
@@ -220,10 +222,11 @@ namespace WebScanCapture
                         return;
                     }
 
-                    // The capability reply is comma-separated with the current value last. "0"
-                    // forces Simplex; any other value lets the operator choose.
+                    // The capability reply is comma-separated with the current value last. "0",
+                    // like a source without CAP_DUPLEX, forces Simplex; any other value lets the
+                    // operator choose.
                     string[] a_args = a_setDuplex.Split(',');
-                    if (a_args[a_args.Length - 1] == "0")
+                    if (rc == TWAINCSToolkit.STS.CAPUNSUPPORTED || a_args[a_args.Length - 1] == "0")
                     {
                         duplexAvailableBool = false;
                         capModeComboBox.SelectedIndex = 0;
