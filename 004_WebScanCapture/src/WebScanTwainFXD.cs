@@ -556,9 +556,9 @@ namespace WebScanCapture
 
                     // Determine the scan mode...
                     if (capModeComboBox.SelectedIndex == 0)
-                        szIdentity = "CAP_DUPLEXENABLED,TWON_ONEVALUE,TWTY_UINT16,0";
+                        szIdentity = "CAP_DUPLEXENABLED,TWON_ONEVALUE,TWTY_BOOL,0";
                     else
-                        szIdentity = "CAP_DUPLEXENABLED,TWON_ONEVALUE,TWTY_UINT16,1";
+                        szIdentity = "CAP_DUPLEXENABLED,TWON_ONEVALUE,TWTY_BOOL,1";
 
                     // Set the scan mode...
                     string szUnused = "";

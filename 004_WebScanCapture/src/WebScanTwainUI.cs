@@ -374,11 +374,11 @@ namespace WebScanCapture
                         string szDuplexEnabledCap;
                         if (capModeComboBox.SelectedIndex == 0)
                         {
-                            szDuplexEnabledCap = "CAP_DUPLEXENABLED,TWON_ONEVALUE,TWTY_UINT16,0";
+                            szDuplexEnabledCap = "CAP_DUPLEXENABLED,TWON_ONEVALUE,TWTY_BOOL,0";
                         }
                         else
                         {
-                            szDuplexEnabledCap = "CAP_DUPLEXENABLED,TWON_ONEVALUE,TWTY_UINT16,1";
+                            szDuplexEnabledCap = "CAP_DUPLEXENABLED,TWON_ONEVALUE,TWTY_BOOL,1";
                         }
                         string a_strStatus = "";
                         TWAINCSToolkit.STS rc = twainToolkit.Send("DG_CONTROL", "DAT_CAPABILITY", "MSG_SET", ref szDuplexEnabledCap, ref a_strStatus);
