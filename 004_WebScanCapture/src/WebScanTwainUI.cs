@@ -687,8 +687,9 @@ namespace WebScanCapture
             if (itemArgsList[scanItemsComboBox.SelectedIndex].m_pBWFrontImgBuf != null)
             {
                 using (MemoryStream ms = new MemoryStream(itemArgsList[scanItemsComboBox.SelectedIndex].m_pBWFrontImgBuf))
+                using (Image a_img = Image.FromStream(ms))
                 {
-                    pictureBox1.Image = Image.FromStream(ms);
+                    pictureBox1.Image = new Bitmap(a_img);
                 }
             }
             else
@@ -699,8 +700,9 @@ namespace WebScanCapture
             if (itemArgsList[scanItemsComboBox.SelectedIndex].m_pBWBackImgBuf != null)
             {
                 using (MemoryStream ms = new MemoryStream(itemArgsList[scanItemsComboBox.SelectedIndex].m_pBWBackImgBuf))
+                using (Image a_img = Image.FromStream(ms))
                 {
-                    pictureBox2.Image = Image.FromStream(ms);
+                    pictureBox2.Image = new Bitmap(a_img);
                 }
             }
             else
