@@ -36,6 +36,10 @@ public class TwainSessionTests
             scan("scanDuplexButton");                    // check 2
             Ui.Get<ComboBox>(form, "scanItemsComboBox").SelectedIndex = 1;
             scan("rescanDuplexButton");                  // check 3 in place of check 2
+            scan("scanDuplexButton");                    // the feeder is empty: no session starts
+            mode.SelectedIndex = 0;
+            scan("scanSimplexButton");                   // nor here, and with no front no Continue
+            Assert.False(Ui.Get<Button>(form, "contNextSimplexButton").Enabled);
             Ui.Click(form, "compCapButton");
 
             AssertItem(page.Next("itemScanned"), 1, 1000, 61, 50);

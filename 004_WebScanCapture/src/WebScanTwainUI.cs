@@ -424,14 +424,13 @@ namespace WebScanCapture
                 compCapButton.Enabled = false;
 
                 // The button caption doubles as the simplex state: Scan Front, Rescan Front, Scan
-                // Back, Rescan Back. Changing these texts here, in contNextSimplexButton_Click or
-                // in the designer breaks the flow.
+                // Back, Rescan Back. Changing these texts here, in contNextSimplexButton_Click, in
+                // ProcessSimplexImg or in the designer breaks the flow. Scan Front moves on only
+                // when the front arrives, so a scan without an image leaves it at Scan Front.
                 if (scanSimplexButton.Text == "Scan Front")
                 {
                     isFrontImg = true;
                     isRescanBool = false;
-                    scanSimplexButton.Text = "Rescan Front";
-                    contNextSimplexButton.Enabled = true;
                 }
                 else if (scanSimplexButton.Text == "Rescan Front")
                 {
@@ -459,6 +458,10 @@ namespace WebScanCapture
                 string szEnableDsParams = "0,0," + this.Handle;
                 string a_strStatus = "";
                 TWAINCSToolkit.STS rc = twainToolkit.Send("DG_CONTROL", "DAT_USERINTERFACE", "MSG_ENABLEDS", ref szEnableDsParams, ref a_strStatus);
+                if (rc != TWAINCSToolkit.STS.SUCCESS)
+                {
+                    compCapButton.Enabled = true;
+                }
             }
             catch (Exception ex)
             {
@@ -510,6 +513,10 @@ namespace WebScanCapture
                 string szEnableDsParams = "0,0," + this.Handle;
                 string a_strStatus = "";
                 TWAINCSToolkit.STS rc = twainToolkit.Send("DG_CONTROL", "DAT_USERINTERFACE", "MSG_ENABLEDS", ref szEnableDsParams, ref a_strStatus);
+                if (rc != TWAINCSToolkit.STS.SUCCESS)
+                {
+                    compCapButton.Enabled = true;
+                }
             }
             catch (Exception ex)
             {
@@ -529,6 +536,10 @@ namespace WebScanCapture
                 string szEnableDsParams = "0,0," + this.Handle;
                 string a_strStatus = "";
                 TWAINCSToolkit.STS rc = twainToolkit.Send("DG_CONTROL", "DAT_USERINTERFACE", "MSG_ENABLEDS", ref szEnableDsParams, ref a_strStatus);
+                if (rc != TWAINCSToolkit.STS.SUCCESS)
+                {
+                    compCapButton.Enabled = true;
+                }
             }
             catch (Exception ex)
             {
@@ -648,9 +659,9 @@ namespace WebScanCapture
                 return TWAINCSToolkit.MSG.ENDXFER;
             }
 
-            // A null bitmap marks the end of a transfer session rather than an image. This is the
-            // only place that re-enables Complete Capture, so the operator cannot finish while a
-            // scan is still running.
+            // A null bitmap marks the end of a transfer session rather than an image. Besides a
+            // refused MSG_ENABLEDS, which starts no session, this is the only place that re-enables
+            // Complete Capture, so the operator cannot finish while a scan is still running.
             if (a_bitmap == null)
             {
                 if (a_sts != TWAINCSToolkit.STS.SUCCESS)
@@ -746,6 +757,8 @@ namespace WebScanCapture
                     itemArgsList.Add(a_scanArgs);
 
                     scanItemsComboBox.Items.Add(a_scanArgs.m_nSequenceNum.ToString());
+                    scanSimplexButton.Text = "Rescan Front";
+                    contNextSimplexButton.Enabled = true;
 
                     // Setting SelectedIndex to the same value raises no change event, so SetPicBox
                     // is called directly in that case; otherwise the selection change shows the
