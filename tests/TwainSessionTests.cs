@@ -43,7 +43,7 @@ public class TwainSessionTests
             Ui.Click(form, "compCapButton");
 
             AssertItem(page.Next("itemScanned"), 1, 1000, 61, 50);
-            AssertItem(page.Next("itemScanned"), 2, 1020, 63, 50);
+            AssertItem(page.Next("itemScanned"), 2, 1010, 63, 50);
             Assert.True(form.IsDisposed);
             page.Invoke("Shutdown");
             Assert.True((bool)page.Next("shutDownComplete")["m_bSuccess"]);

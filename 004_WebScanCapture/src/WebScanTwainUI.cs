@@ -836,12 +836,12 @@ namespace WebScanCapture
                 else
                 {
                     // The item number is incremented before it is used here, so the first duplex
-                    // item is 1. With m_seqStart 1000 and increment 10, items get sequence numbers
-                    // 1010, 1020 and so on.
+                    // item is 1. As in simplex, the first item gets m_seqStart: with m_seqStart
+                    // 1000 and increment 10, items get sequence numbers 1000, 1010 and so on.
                     itemNum++;
                     ScanItemReadyEventArgs a_scanArgs = new ScanItemReadyEventArgs();
                     a_scanArgs.m_nItemNum = itemNum;
-                    a_scanArgs.m_nSequenceNum = initMsg.m_seqStart + itemNum * initMsg.m_nSequenceIncrement;
+                    a_scanArgs.m_nSequenceNum = initMsg.m_seqStart + (itemNum - 1) * initMsg.m_nSequenceIncrement;
                     a_scanArgs.m_strMicrLine = "";
                     a_scanArgs.m_pBWFrontImgBuf = BmpToByteArray(a_bitmap);
                     itemArgsList.Add(a_scanArgs);
