@@ -88,7 +88,16 @@ public class TwainSessionTests
             var form = Ui.Get<WebScanTwainFXD>(tray, "wsTwainFXD");
             Ui.Click(form, "openCloseButton");
             Assert.Equal("Virtual TWAIN Feeder", (string)page.Next("scanInfoRetrieved")["m_nModelNum"]);
-            Ui.Get<ComboBox>(form, "capModeComboBox").SelectedIndex = 0;   // Simplex
+            var mode = Ui.Get<ComboBox>(form, "capModeComboBox");
+            var native = Ui.Get<CheckBox>(form, "useNativeCheckBox");
+            mode.SelectedIndex = 1;                      // Duplex, then native import on and off
+            native.Checked = true;
+            native.Checked = false;
+            Assert.Equal("IMPORT", (string)page.Next("scanInfoRetrieved")["m_strMake"]);
+            Assert.Equal("Scan Item", Ui.Get<Button>(form, "scanButton").Text);
+            Ui.Click(form, "openCloseButton");           // import closed the source: open it again
+            Assert.Equal("Virtual TWAIN Feeder", (string)page.Next("scanInfoRetrieved")["m_nModelNum"]);
+            mode.SelectedIndex = 0;                      // Simplex
             Crop(form, null);                            // Scan Front, Done
             Crop(form, null);                            // Scan Back, Done
             Ui.Click(form, "scanButton");                // Complete Scan

@@ -652,7 +652,7 @@ namespace WebScanCapture
                     // Enable the TWAIN FXD settings...
                     twainSetGroupBox.Enabled = true;
                     scanInfoGroupBox.Enabled = true;
-                    scanButton.Text = "Scan Front";
+                    scanButton.Text = (capModeComboBox.SelectedIndex == 0) ? "Scan Front" : "Scan Item";
                     scanButton.Enabled = (capModeComboBox.SelectedIndex == -1) ? false : true;
 
                     // Clear pictures boxes...
