@@ -645,6 +645,7 @@ namespace WebScanCapture
                     {
                         twainToolkit.CloseDriver();
                         openCloseButton.Text = "Open";
+                        tkOpenBool = false;
                     }
                 }
                 else
