@@ -701,8 +701,9 @@ namespace WebScanCapture
                             else
                                 frontFormat = ImageFormat.Tiff;
 
-                            // Image.FromFile keeps the file open for as long as the image lives.
-                            Image img = System.Drawing.Image.FromFile(openFileDialog1.FileName);
+                            // Read into memory: Image.FromFile would keep the file open for as long as
+                            // the image lives.
+                            Image img = System.Drawing.Image.FromStream(new MemoryStream(File.ReadAllBytes(openFileDialog1.FileName)));
                             cropImageControl1.SetImage(img);
 
                             isFrontImg = true;
@@ -728,7 +729,7 @@ namespace WebScanCapture
                             else
                                 backFormat = ImageFormat.Tiff;
 
-                            Image img = System.Drawing.Image.FromFile(openFileDialog1.FileName);
+                            Image img = System.Drawing.Image.FromStream(new MemoryStream(File.ReadAllBytes(openFileDialog1.FileName)));
                             cropImageControl1.SetImage(img);
 
                             isFrontImg = false;
