@@ -36,10 +36,14 @@ public class TwainSessionTests
             scan("scanDuplexButton");                    // check 2
             Ui.Get<ComboBox>(form, "scanItemsComboBox").SelectedIndex = 1;
             scan("rescanDuplexButton");                  // check 3 in place of check 2
+            scan("scanDuplexButton");                    // the feeder is empty: no session starts
+            mode.SelectedIndex = 0;
+            scan("scanSimplexButton");                   // nor here, and with no front no Continue
+            Assert.False(Ui.Get<Button>(form, "contNextSimplexButton").Enabled);
             Ui.Click(form, "compCapButton");
 
             AssertItem(page.Next("itemScanned"), 1, 1000, 61, 50);
-            AssertItem(page.Next("itemScanned"), 2, 1020, 63, 50);
+            AssertItem(page.Next("itemScanned"), 2, 1010, 63, 50);
             Assert.True(form.IsDisposed);
             page.Invoke("Shutdown");
             Assert.True((bool)page.Next("shutDownComplete")["m_bSuccess"]);
@@ -84,7 +88,16 @@ public class TwainSessionTests
             var form = Ui.Get<WebScanTwainFXD>(tray, "wsTwainFXD");
             Ui.Click(form, "openCloseButton");
             Assert.Equal("Virtual TWAIN Feeder", (string)page.Next("scanInfoRetrieved")["m_nModelNum"]);
-            Ui.Get<ComboBox>(form, "capModeComboBox").SelectedIndex = 0;   // Simplex
+            var mode = Ui.Get<ComboBox>(form, "capModeComboBox");
+            var native = Ui.Get<CheckBox>(form, "useNativeCheckBox");
+            mode.SelectedIndex = 1;                      // Duplex, then native import on and off
+            native.Checked = true;
+            native.Checked = false;
+            Assert.Equal("IMPORT", (string)page.Next("scanInfoRetrieved")["m_strMake"]);
+            Assert.Equal("Scan Item", Ui.Get<Button>(form, "scanButton").Text);
+            Ui.Click(form, "openCloseButton");           // import closed the source: open it again
+            Assert.Equal("Virtual TWAIN Feeder", (string)page.Next("scanInfoRetrieved")["m_nModelNum"]);
+            mode.SelectedIndex = 0;                      // Simplex
             Crop(form, null);                            // Scan Front, Done
             Crop(form, null);                            // Scan Back, Done
             Ui.Click(form, "scanButton");                // Complete Scan

@@ -352,7 +352,7 @@ namespace WebScanCapture
                                                     openCloseButton.Text = "Close";
                                                     setDefaultButton.Enabled = true;
                                                     settingsButton.Enabled = true;
-                                                    capModeComboBox.Enabled = true;
+                                                    capModeComboBox.Enabled = duplexAvailableBool;
 
                                                     // Keep track of the fact that ToolKit is now open
                                                     tkOpenBool = true;
@@ -556,9 +556,9 @@ namespace WebScanCapture
 
                     // Determine the scan mode...
                     if (capModeComboBox.SelectedIndex == 0)
-                        szIdentity = "CAP_DUPLEXENABLED,TWON_ONEVALUE,TWTY_UINT16,0";
+                        szIdentity = "CAP_DUPLEXENABLED,TWON_ONEVALUE,TWTY_BOOL,0";
                     else
-                        szIdentity = "CAP_DUPLEXENABLED,TWON_ONEVALUE,TWTY_UINT16,1";
+                        szIdentity = "CAP_DUPLEXENABLED,TWON_ONEVALUE,TWTY_BOOL,1";
 
                     // Set the scan mode...
                     string szUnused = "";
@@ -645,6 +645,7 @@ namespace WebScanCapture
                     {
                         twainToolkit.CloseDriver();
                         openCloseButton.Text = "Open";
+                        tkOpenBool = false;
                     }
                 }
                 else
@@ -652,7 +653,7 @@ namespace WebScanCapture
                     // Enable the TWAIN FXD settings...
                     twainSetGroupBox.Enabled = true;
                     scanInfoGroupBox.Enabled = true;
-                    scanButton.Text = "Scan Front";
+                    scanButton.Text = (capModeComboBox.SelectedIndex == 0) ? "Scan Front" : "Scan Item";
                     scanButton.Enabled = (capModeComboBox.SelectedIndex == -1) ? false : true;
 
                     // Clear pictures boxes...
@@ -700,8 +701,9 @@ namespace WebScanCapture
                             else
                                 frontFormat = ImageFormat.Tiff;
 
-                            // Image.FromFile keeps the file open for as long as the image lives.
-                            Image img = System.Drawing.Image.FromFile(openFileDialog1.FileName);
+                            // Read into memory: Image.FromFile would keep the file open for as long as
+                            // the image lives.
+                            Image img = System.Drawing.Image.FromStream(new MemoryStream(File.ReadAllBytes(openFileDialog1.FileName)));
                             cropImageControl1.SetImage(img);
 
                             isFrontImg = true;
@@ -727,7 +729,7 @@ namespace WebScanCapture
                             else
                                 backFormat = ImageFormat.Tiff;
 
-                            Image img = System.Drawing.Image.FromFile(openFileDialog1.FileName);
+                            Image img = System.Drawing.Image.FromStream(new MemoryStream(File.ReadAllBytes(openFileDialog1.FileName)));
                             cropImageControl1.SetImage(img);
 
                             isFrontImg = false;

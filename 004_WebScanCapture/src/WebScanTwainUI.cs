@@ -168,6 +168,7 @@ namespace WebScanCapture
                         this.Close();
                         return;
                     }
+                    tkOpenBool = true;
 
                     a_strStatus = "";
                     string a_setMemXfer = "ICAP_XFERMECH,TWON_ONEVALUE,TWTY_UINT16,2";
@@ -175,6 +176,8 @@ namespace WebScanCapture
                     if (rc != TWAINCSToolkit.STS.SUCCESS)
                     {
                         MessageBox.Show("Could not set the memory transfer mechanism. sts=" + rc + " -- szStatus=" + a_strStatus);
+                        twainToolkit.CloseDriver();
+                        tkOpenBool = false;
                         openCloseButton.Text = "Open";
                         setDefaultButton.Enabled = false;
                         settingsButton.Enabled = false;
@@ -190,6 +193,8 @@ namespace WebScanCapture
                     if (rc != TWAINCSToolkit.STS.SUCCESS)
                     {
                         MessageBox.Show("Could not set the indicator capability. sts=" + rc + " -- szStatus=" + a_strStatus);
+                        twainToolkit.CloseDriver();
+                        tkOpenBool = false;
                         openCloseButton.Text = "Open";
                         setDefaultButton.Enabled = false;
                         settingsButton.Enabled = false;
@@ -203,9 +208,11 @@ namespace WebScanCapture
                     string a_setDuplex = "CAP_DUPLEX";
 
                     rc = twainToolkit.Send("DG_CONTROL", "DAT_CAPABILITY", "MSG_GETCURRENT", ref a_setDuplex, ref a_strStatus);
-                    if (rc != TWAINCSToolkit.STS.SUCCESS)
+                    if (rc != TWAINCSToolkit.STS.SUCCESS && rc != TWAINCSToolkit.STS.CAPUNSUPPORTED)
                     {
                         MessageBox.Show("Could not set the indicator capability. sts=" + rc + " -- szStatus=" + a_strStatus);
+                        twainToolkit.CloseDriver();
+                        tkOpenBool = false;
                         openCloseButton.Text = "Open";
                         setDefaultButton.Enabled = false;
                         settingsButton.Enabled = false;
@@ -215,10 +222,11 @@ namespace WebScanCapture
                         return;
                     }
 
-                    // The capability reply is comma-separated with the current value last. "0"
-                    // forces Simplex; any other value lets the operator choose.
+                    // The capability reply is comma-separated with the current value last. "0",
+                    // like a source without CAP_DUPLEX, forces Simplex; any other value lets the
+                    // operator choose.
                     string[] a_args = a_setDuplex.Split(',');
-                    if (a_args[a_args.Length - 1] == "0")
+                    if (rc == TWAINCSToolkit.STS.CAPUNSUPPORTED || a_args[a_args.Length - 1] == "0")
                     {
                         duplexAvailableBool = false;
                         capModeComboBox.SelectedIndex = 0;
@@ -267,20 +275,23 @@ namespace WebScanCapture
                     openCloseButton.Text = "Close";
                     setDefaultButton.Enabled = true;
                     settingsButton.Enabled = true;
-                    capModeComboBox.SelectedIndex = -1;
-                    capModeComboBox.Enabled = true;
+                    capModeComboBox.SelectedIndex = duplexAvailableBool ? -1 : 0;
+                    capModeComboBox.Enabled = duplexAvailableBool;
                     scanItemsComboBox.Items.Clear();
                     itemNumLabel.Text = "Item Number:";
                     seqNumLabel.Text = "Seq. Number:";
                     micrLabel.Text = "MICR:";
                     pictureBox1.Image = null;
                     pictureBox2.Image = null;
-
-                    tkOpenBool = true;
                 }
                 catch (Exception ex)
                 {
                     MessageBox.Show(ex.ToString());
+                    if (tkOpenBool)
+                    {
+                        twainToolkit.CloseDriver();
+                        tkOpenBool = false;
+                    }
                     openCloseButton.Text = "Open";
                     setDefaultButton.Enabled = false;
                     settingsButton.Enabled = false;
@@ -363,11 +374,11 @@ namespace WebScanCapture
                         string szDuplexEnabledCap;
                         if (capModeComboBox.SelectedIndex == 0)
                         {
-                            szDuplexEnabledCap = "CAP_DUPLEXENABLED,TWON_ONEVALUE,TWTY_UINT16,0";
+                            szDuplexEnabledCap = "CAP_DUPLEXENABLED,TWON_ONEVALUE,TWTY_BOOL,0";
                         }
                         else
                         {
-                            szDuplexEnabledCap = "CAP_DUPLEXENABLED,TWON_ONEVALUE,TWTY_UINT16,1";
+                            szDuplexEnabledCap = "CAP_DUPLEXENABLED,TWON_ONEVALUE,TWTY_BOOL,1";
                         }
                         string a_strStatus = "";
                         TWAINCSToolkit.STS rc = twainToolkit.Send("DG_CONTROL", "DAT_CAPABILITY", "MSG_SET", ref szDuplexEnabledCap, ref a_strStatus);
@@ -413,14 +424,13 @@ namespace WebScanCapture
                 compCapButton.Enabled = false;
 
                 // The button caption doubles as the simplex state: Scan Front, Rescan Front, Scan
-                // Back, Rescan Back. Changing these texts here, in contNextSimplexButton_Click or
-                // in the designer breaks the flow.
+                // Back, Rescan Back. Changing these texts here, in contNextSimplexButton_Click, in
+                // ProcessSimplexImg or in the designer breaks the flow. Scan Front moves on only
+                // when the front arrives, so a scan without an image leaves it at Scan Front.
                 if (scanSimplexButton.Text == "Scan Front")
                 {
                     isFrontImg = true;
                     isRescanBool = false;
-                    scanSimplexButton.Text = "Rescan Front";
-                    contNextSimplexButton.Enabled = true;
                 }
                 else if (scanSimplexButton.Text == "Rescan Front")
                 {
@@ -448,6 +458,10 @@ namespace WebScanCapture
                 string szEnableDsParams = "0,0," + this.Handle;
                 string a_strStatus = "";
                 TWAINCSToolkit.STS rc = twainToolkit.Send("DG_CONTROL", "DAT_USERINTERFACE", "MSG_ENABLEDS", ref szEnableDsParams, ref a_strStatus);
+                if (rc != TWAINCSToolkit.STS.SUCCESS)
+                {
+                    compCapButton.Enabled = true;
+                }
             }
             catch (Exception ex)
             {
@@ -499,6 +513,10 @@ namespace WebScanCapture
                 string szEnableDsParams = "0,0," + this.Handle;
                 string a_strStatus = "";
                 TWAINCSToolkit.STS rc = twainToolkit.Send("DG_CONTROL", "DAT_USERINTERFACE", "MSG_ENABLEDS", ref szEnableDsParams, ref a_strStatus);
+                if (rc != TWAINCSToolkit.STS.SUCCESS)
+                {
+                    compCapButton.Enabled = true;
+                }
             }
             catch (Exception ex)
             {
@@ -518,6 +536,10 @@ namespace WebScanCapture
                 string szEnableDsParams = "0,0," + this.Handle;
                 string a_strStatus = "";
                 TWAINCSToolkit.STS rc = twainToolkit.Send("DG_CONTROL", "DAT_USERINTERFACE", "MSG_ENABLEDS", ref szEnableDsParams, ref a_strStatus);
+                if (rc != TWAINCSToolkit.STS.SUCCESS)
+                {
+                    compCapButton.Enabled = true;
+                }
             }
             catch (Exception ex)
             {
@@ -637,9 +659,9 @@ namespace WebScanCapture
                 return TWAINCSToolkit.MSG.ENDXFER;
             }
 
-            // A null bitmap marks the end of a transfer session rather than an image. This is the
-            // only place that re-enables Complete Capture, so the operator cannot finish while a
-            // scan is still running.
+            // A null bitmap marks the end of a transfer session rather than an image. Besides a
+            // refused MSG_ENABLEDS, which starts no session, this is the only place that re-enables
+            // Complete Capture, so the operator cannot finish while a scan is still running.
             if (a_bitmap == null)
             {
                 if (a_sts != TWAINCSToolkit.STS.SUCCESS)
@@ -676,8 +698,9 @@ namespace WebScanCapture
             if (itemArgsList[scanItemsComboBox.SelectedIndex].m_pBWFrontImgBuf != null)
             {
                 using (MemoryStream ms = new MemoryStream(itemArgsList[scanItemsComboBox.SelectedIndex].m_pBWFrontImgBuf))
+                using (Image a_img = Image.FromStream(ms))
                 {
-                    pictureBox1.Image = Image.FromStream(ms);
+                    pictureBox1.Image = new Bitmap(a_img);
                 }
             }
             else
@@ -688,8 +711,9 @@ namespace WebScanCapture
             if (itemArgsList[scanItemsComboBox.SelectedIndex].m_pBWBackImgBuf != null)
             {
                 using (MemoryStream ms = new MemoryStream(itemArgsList[scanItemsComboBox.SelectedIndex].m_pBWBackImgBuf))
+                using (Image a_img = Image.FromStream(ms))
                 {
-                    pictureBox2.Image = Image.FromStream(ms);
+                    pictureBox2.Image = new Bitmap(a_img);
                 }
             }
             else
@@ -733,6 +757,8 @@ namespace WebScanCapture
                     itemArgsList.Add(a_scanArgs);
 
                     scanItemsComboBox.Items.Add(a_scanArgs.m_nSequenceNum.ToString());
+                    scanSimplexButton.Text = "Rescan Front";
+                    contNextSimplexButton.Enabled = true;
 
                     // Setting SelectedIndex to the same value raises no change event, so SetPicBox
                     // is called directly in that case; otherwise the selection change shows the
@@ -810,12 +836,12 @@ namespace WebScanCapture
                 else
                 {
                     // The item number is incremented before it is used here, so the first duplex
-                    // item is 1. With m_seqStart 1000 and increment 10, items get sequence numbers
-                    // 1010, 1020 and so on.
+                    // item is 1. As in simplex, the first item gets m_seqStart: with m_seqStart
+                    // 1000 and increment 10, items get sequence numbers 1000, 1010 and so on.
                     itemNum++;
                     ScanItemReadyEventArgs a_scanArgs = new ScanItemReadyEventArgs();
                     a_scanArgs.m_nItemNum = itemNum;
-                    a_scanArgs.m_nSequenceNum = initMsg.m_seqStart + itemNum * initMsg.m_nSequenceIncrement;
+                    a_scanArgs.m_nSequenceNum = initMsg.m_seqStart + (itemNum - 1) * initMsg.m_nSequenceIncrement;
                     a_scanArgs.m_strMicrLine = "";
                     a_scanArgs.m_pBWFrontImgBuf = BmpToByteArray(a_bitmap);
                     itemArgsList.Add(a_scanArgs);
