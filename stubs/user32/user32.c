@@ -1,7 +1,7 @@
 /* Stand-in for the two user32 calls the post-installer makes (GetSystemMenu, EnableMenuItem) where
  * there is no user32 (Mono on Linux): a window's system menu is the window handle, and each menu
  * item's enable flags (MF_ENABLED 0, MF_GRAYED 1, MF_DISABLED 2) are kept in a small table.
- * Built by gcc from 002_WebScanCapPostInstall's csproj into bin/libuser32.so and mapped by the
+ * Built by gcc from WebScanCapPostInstall's csproj into bin/libuser32.so and mapped by the
  * dllmap in WebScanCapPostInstall.exe.config. */
 #include <stddef.h>
 
