@@ -1,5 +1,5 @@
 // Stand-in for the WIA (Windows Image Acquisition) COM library, which does not exist here. It holds
-// only the types and members the WIA form (004 WebScanWiaFXD) uses, and behind them one virtual
+// only the types and members the WIA form (WebScanCapture's WebScanWiaFXD) uses, and behind them one virtual
 // scanner whose pages are the image files (any format GDI+ decodes) in the folder named by the
 // environment variable WEBSCAN_FEED, taken in name order, one page per Transfer. With no such
 // folder there is no WIA scanner: the device list is empty.

@@ -1,4 +1,4 @@
-// Stand-in for the TwainInterFace error codes: only the one the 004 TWAIN DLM form reports.
+// Stand-in for the TwainInterFace error codes: only the one the WebScanCapture TWAIN DLM form reports.
 namespace TwainInterFace
 {
     public enum ScanError

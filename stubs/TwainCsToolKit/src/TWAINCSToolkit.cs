@@ -1,4 +1,4 @@
-// Stand-in for the TWAIN toolkit (data source manager and scanner drivers) that the 004 TWAIN forms
+// Stand-in for the TWAIN toolkit (data source manager and scanner drivers) that the WebScanCapture TWAIN forms
 // and the TWAIN settings page drive. It holds one virtual TWAIN source, a duplex sheet feeder whose
 // pages are the image files (any GDI+ format) in the folder named by WEBSCAN_FEED, in name order.
 // No such folder means no source is installed. Written from the callers: only the members they use.
