@@ -243,12 +243,12 @@ namespace CropImageControl
                 // The box keeps the image's aspect ratio, so these factors map box pixels to image
                 // pixels. For example, a 2000-wide image in a 289-wide box gives about 6.92, so a
                 // selection at X = 50 starts at image column 346.
-                double imgW = (double)baseImgPictureBox.Image.Width / (double)baseImgPictureBox.Width;
-                double imgH = (double)baseImgPictureBox.Image.Height / (double)baseImgPictureBox.Height;
+                double scaleX = (double)baseImgPictureBox.Image.Width / baseImgPictureBox.Width;
+                double scaleY = (double)baseImgPictureBox.Image.Height / baseImgPictureBox.Height;
 
                 // The (int) casts truncate, so a very thin selection can scale to zero width or
                 // height.
-                Rectangle cropRect = new Rectangle(new Point((int)(cropRectangle.X * imgW), (int)(cropRectangle.Y * imgH)), new Size((int)(cropRectangle.Width * imgW), (int)(cropRectangle.Height * imgH)));
+                Rectangle cropRect = new Rectangle(new Point((int)(cropRectangle.X * scaleX), (int)(cropRectangle.Y * scaleY)), new Size((int)(cropRectangle.Width * scaleX), (int)(cropRectangle.Height * scaleY)));
 
                 // Clipping from a copy leaves the displayed image, and startImg, untouched, so
                 // Reset can still restore the original.
@@ -301,16 +301,13 @@ namespace CropImageControl
                 double imgW = baseImg.Width;
                 double imgH = baseImg.Height;
 
-                int pbW = baseImgPictureBox.Width;
-                int pbH = baseImgPictureBox.Height;
-
                 double imgAspect = imgW / imgH;
-                double pbAspect = (double)imagePanel.Width / imagePanel.Height;
+                double panelAspect = (double)imagePanel.Width / imagePanel.Height;
 
                 // A wider-than-panel ratio means width is the limit. For example, a 1000x500 image
                 // (ratio 2) in a 289x250 panel (ratio 1.156) gets a box 289 wide and
                 // Math.Round(144.5) = 144 high.
-                if(imgAspect > pbAspect)
+                if(imgAspect > panelAspect)
                 {
                     if (imgW > imagePanel.Width)
                     {
