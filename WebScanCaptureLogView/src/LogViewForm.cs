@@ -50,12 +50,12 @@ namespace WebScanCaptureLogView
                     string[] logFiles = System.IO.Directory.GetFiles(logFilePath);
                     if (logFiles.Length > 0)
                     {
-                        for (int logFile = 0; logFile < logFiles.Length; logFile++)
+                        for (int i = 0; i < logFiles.Length; i++)
                         {
                             // Adding the path before parsing keeps combo index i pointing at
                             // logFileList[i], which loadLogButton_Click relies on.
-                            logFileList.Add(logFiles[logFile]);
-                            string fileName = System.IO.Path.GetFileNameWithoutExtension(logFiles[logFile]);
+                            logFileList.Add(logFiles[i]);
+                            string fileName = System.IO.Path.GetFileNameWithoutExtension(logFiles[i]);
                             // TrimStart removes any leading run of the characters l, o, g and _ in
                             // any order, not the literal prefix. What remains must be all digits.
                             fileName = fileName.TrimStart(new char[] { 'l', 'o', 'g', '_' });
@@ -127,50 +127,37 @@ namespace WebScanCaptureLogView
                     // them makes one well-formed document.
                     string logData = "<root>\r\n" + File.ReadAllText(logFileList[selectLogComboBox.SelectedIndex]) + "</root>";
 
-                    using (MemoryStream ms = new MemoryStream())
+                    XmlDocument xDoc = new XmlDocument();
+                    // A null resolver means external resources referenced by the document are
+                    // not fetched.
+                    xDoc.XmlResolver = null;
+                    xDoc.LoadXml(logData);
+                    // FirstChild is the added root only because logData starts with it
+                    // directly.
+                    XmlNode xNode = xDoc.FirstChild;
+                    if (xNode.ChildNodes.Count < 1)
                     {
-                        
-                        using (FileStream file = new FileStream(logFileList[selectLogComboBox.SelectedIndex], FileMode.Open, FileAccess.Read))
+                        MessageBox.Show("No log information is stored in this log.");
+                    }
+                    else
+                    {
+                        for (int i = 0; i < xNode.ChildNodes.Count; i++)
                         {
-                            byte[] bytes = new byte[file.Length];
-                            file.Read(bytes, 0, (int)file.Length);
-                            ms.Write(bytes, 0, (int)file.Length);
-                        }
+                            XmlNode xChildNode = xNode.ChildNodes[i];
 
-                        XmlDocument xDoc = new XmlDocument();
-                        // A null resolver means external resources referenced by the document are
-                        // not fetched.
-                        xDoc.XmlResolver = null;
-                        xDoc.LoadXml(logData);
-                        // FirstChild is the added root only because logData starts with it
-                        // directly.
-                        XmlNode xNode = xDoc.FirstChild;
-                        if (xNode.ChildNodes.Count < 1)
-                        {
-                            MessageBox.Show("No log information is stored in this log.");
+                            // Each entry must have at least three child nodes in this order:
+                            // category, time, message.
+                            string entryMessageColor = xChildNode.ChildNodes[0].InnerText;
+                            string systemLogDateTime = xChildNode.ChildNodes[1].InnerText;
+                            string systemLogMessage = xChildNode.ChildNodes[2].InnerText;
+                            DataRow dRow = dt.NewRow();
+                            // The string is converted to DateTime by the typed column. An
+                            // unparseable value throws into the outer catch.
+                            dRow[0] = systemLogDateTime;
+                            dRow[1] = systemLogMessage;
+                            dRow[2] = entryMessageColor;
+                            dt.Rows.Add(dRow);
                         }
-                        else
-                        {
-                            for (int i = 0; i < xNode.ChildNodes.Count; i++)
-                            {
-                                XmlNode xChildNode = xNode.ChildNodes[i];
-
-                                // Each entry must have at least three child nodes in this order:
-                                // category, time, message.
-                                string entryMessageColor = xChildNode.ChildNodes[0].InnerText;
-                                string systemLogDateTime = xChildNode.ChildNodes[1].InnerText;
-                                string systemLogMessage = xChildNode.ChildNodes[2].InnerText;
-                                DataRow dRow = dt.NewRow();
-                                // The string is converted to DateTime by the typed column. An
-                                // unparseable value throws into the outer catch.
-                                dRow[0] = systemLogDateTime;
-                                dRow[1] = systemLogMessage;
-                                dRow[2] = entryMessageColor;
-                                dt.Rows.Add(dRow);
-                            }
-                        }
-
-                        
                     }
                    
                     
@@ -178,14 +165,12 @@ namespace WebScanCaptureLogView
                 // This format applies only because column 0 is typed DateTime.
                 consoleDataGridView.Columns[0].DefaultCellStyle.Format = "MM-dd-yyyy HH:mm:ss.fff";
 
-                int width = consoleDataGridView.Columns[0].Width;
-                int width2 = consoleDataGridView.Columns[1].Width;
-                if (width < 200)
+                if (consoleDataGridView.Columns[0].Width < 200)
                 {
                     consoleDataGridView.Columns[0].Width = 190;
                 }
 
-                if (width2 < 620)
+                if (consoleDataGridView.Columns[1].Width < 620)
                 {
                     consoleDataGridView.Columns[1].Width = 620;
                 }
