@@ -197,13 +197,13 @@ namespace WebScanCap_TestForm
             // if we have a list of images, we display them
             if(scanItemList != null && scanItemList.Count > 0 && scannedItemComboBox.SelectedIndex >= 0 && scannedItemComboBox.SelectedIndex < scanItemList.Count)
             {
-                int itemNum = scannedItemComboBox.SelectedIndex;
+                int itemIndex = scannedItemComboBox.SelectedIndex;
                 // The MICR line and sequence number are read from the same list position as the
                 // images below.
-                micrLabel.Text = "MICR: " + scanItemList[itemNum].m_strMicrLine;
-                seqNumLabel.Text = "Seq #: " + scanItemList[itemNum].m_nSequenceNum;
-                Byte[] imagebytesFront = scanItemList[itemNum].m_pBWFrontImgBuf;
-                Byte[] imagebytesBack = scanItemList[itemNum].m_pBWBackImgBuf;
+                micrLabel.Text = "MICR: " + scanItemList[itemIndex].m_strMicrLine;
+                seqNumLabel.Text = "Seq #: " + scanItemList[itemIndex].m_nSequenceNum;
+                Byte[] imagebytesFront = scanItemList[itemIndex].m_pBWFrontImgBuf;
+                Byte[] imagebytesBack = scanItemList[itemIndex].m_pBWBackImgBuf;
 
                 // Both image buffers must be non-null, because the MemoryStream constructor throws
                 // ArgumentNullException on a null array.
