@@ -70,38 +70,38 @@ namespace WebScanCap_PostInstall {
         }
 
         #region UI Thread Delegates
-        private delegate void AddPathLabelDelegate(string img);
+        private delegate void AddPathLabelDelegate(string txt);
         private delegate void AddPathPbImageDelegate(string img);
         private delegate void AddPathVisibleDelegate(bool val);
-        private delegate void AddPersonalCertLabelDelegate(string img);
+        private delegate void AddPersonalCertLabelDelegate(string txt);
         private delegate void AddPersonalCertPbImageDelegate(string img);
         private delegate void AddPersonalCertVisibleDelegate(bool val);
-        private delegate void AddRegKeyLabelDelegate(string img);
+        private delegate void AddRegKeyLabelDelegate(string txt);
         private delegate void AddRegKeyPbImageDelegate(string img);
         private delegate void AddRegKeyVisibleDelegate(bool val);
-        private delegate void AddTrustCertLabelDelegate(string img);
+        private delegate void AddTrustCertLabelDelegate(string txt);
         private delegate void AddTrustCertPbImageDelegate(string img);
         private delegate void AddTrustCertVisibleDelegate(bool val);
-        private delegate void AddUrlAclLabelDelegate(string img);
+        private delegate void AddUrlAclLabelDelegate(string txt);
         private delegate void AddUrlAclPbImageDelegate(string img);
         private delegate void AddUrlAclVisibleDelegate(bool val);
-        private delegate void BindCertsLabelDelegate(string img);
+        private delegate void BindCertsLabelDelegate(string txt);
         private delegate void BindCertsPbImageDelegate(string img);
         private delegate void BindCertsVisibleDelegate(bool val);
         private delegate void CloseIconDelegate(uint val);
         private delegate void FormCloseDelegate();
-        private delegate void SetCopyConfigLabelDelegate(string img);
+        private delegate void SetCopyConfigLabelDelegate(string txt);
         private delegate void SetCopyConfigPbImageDelegate(string img);
         private delegate void SetCopyConfigVisibleDelegate(bool val);
         private delegate void SetOkButtonEnableDelegate(bool val);
         private delegate void SetOkButtonVisibleDelegate(bool val);
-        private delegate void SetOriginPolicyLabelDelegate(string img);
+        private delegate void SetOriginPolicyLabelDelegate(string txt);
         private delegate void SetOriginPolicyPbImageDelegate(string img);
         private delegate void SetOriginPolicyVisibleDelegate(bool val);
-        private delegate void SetUpdateXmlLabelDelegate(string img);
+        private delegate void SetUpdateXmlLabelDelegate(string txt);
         private delegate void SetUpdateXmlPbImageDelegate(string img);
         private delegate void SetUpdateXmlVisibleDelegate(bool val);
-        private delegate void StartWsLabelDelegate(string img);
+        private delegate void StartWsLabelDelegate(string txt);
         private delegate void StartWsPbImageDelegate(string img);
         private delegate void StartWsVisibleDelegate(bool val);
 
