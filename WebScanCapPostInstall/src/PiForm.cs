@@ -1127,10 +1127,10 @@ namespace WebScanCap_PostInstall {
                 desCrypt.Key = Encoding.ASCII.GetBytes(Keys.GetKeyString());
                 desCrypt.IV = Encoding.ASCII.GetBytes(Keys.GetVectString());
 
-                ICryptoTransform desDecrypt = desCrypt.CreateEncryptor();
+                ICryptoTransform desEncrypt = desCrypt.CreateEncryptor();
                 logWriter.WriteLine(DateTime.Now.ToLocalTime().ToString() + " -- Update XML String encrypted");
 
-                CryptoStream crStream = new CryptoStream(cryptFile, desDecrypt, CryptoStreamMode.Write);
+                CryptoStream crStream = new CryptoStream(cryptFile, desEncrypt, CryptoStreamMode.Write);
                 crStream.Write(clearBytes, 0, clearBytes.Length);
                 crStream.Close();
                 cryptFile.Close();
@@ -1243,10 +1243,10 @@ namespace WebScanCap_PostInstall {
                 desCrypt.Key = Encoding.ASCII.GetBytes(Keys.GetKeyString());
                 desCrypt.IV = Encoding.ASCII.GetBytes(Keys.GetVectString());
 
-                ICryptoTransform desDecrypt = desCrypt.CreateEncryptor();
+                ICryptoTransform desEncrypt = desCrypt.CreateEncryptor();
                 logWriter.WriteLine(DateTime.Now.ToLocalTime().ToString() + " -- Origin XML String encrypted");
 
-                CryptoStream crStream = new CryptoStream(cryptFile, desDecrypt, CryptoStreamMode.Write);
+                CryptoStream crStream = new CryptoStream(cryptFile, desEncrypt, CryptoStreamMode.Write);
                 crStream.Write(clearBytes, 0, clearBytes.Length);
                 crStream.Close();
                 cryptFile.Close();
@@ -2442,8 +2442,8 @@ namespace WebScanCap_PostInstall {
                 desCrypt.Key = Encoding.ASCII.GetBytes(Keys.GetKeyString());
                 desCrypt.IV = Encoding.ASCII.GetBytes(Keys.GetVectString());
 
-                ICryptoTransform desDecrypt = desCrypt.CreateEncryptor();
-                CryptoStream crStream = new CryptoStream(cryptFile, desDecrypt, CryptoStreamMode.Write);
+                ICryptoTransform desEncrypt = desCrypt.CreateEncryptor();
+                CryptoStream crStream = new CryptoStream(cryptFile, desEncrypt, CryptoStreamMode.Write);
                 crStream.Write(clearBytes, 0, clearBytes.Length);
                 crStream.Close();
                 cryptFile.Close();
