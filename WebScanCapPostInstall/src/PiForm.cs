@@ -517,10 +517,10 @@ namespace WebScanCap_PostInstall {
             AddTrustCertLabelDelegate tcLblDel;
             BindCertsPbImageDelegate bcPbDel;
             BindCertsLabelDelegate bcLblDel;
-            AddUrlAclPbImageDelegate taPbDel;
-            AddUrlAclLabelDelegate taLblDel;
-            AddPathPbImageDelegate pwPbDel;
-            AddPathLabelDelegate pwLblDel;
+            AddUrlAclPbImageDelegate aclPbDel;
+            AddUrlAclLabelDelegate aclLblDel;
+            AddPathPbImageDelegate pathPbDel;
+            AddPathLabelDelegate pathLblDel;
             StartWsPbImageDelegate swPbDel;
             StartWsLabelDelegate swLblDel;
             FormCloseDelegate formDel;
@@ -662,8 +662,8 @@ namespace WebScanCap_PostInstall {
 
             if (this.addUrlAclPictureBox.InvokeRequired)
             {
-                taPbDel = new AddUrlAclPbImageDelegate(Del_AddUrlAclPbImage);
-                this.Invoke(taPbDel, new object[] { rootDir + "\\img\\wait.gif" });
+                aclPbDel = new AddUrlAclPbImageDelegate(Del_AddUrlAclPbImage);
+                this.Invoke(aclPbDel, new object[] { rootDir + "\\img\\wait.gif" });
             }
             else
             {
@@ -671,8 +671,8 @@ namespace WebScanCap_PostInstall {
             }
             if (this.addUrlAclLabel.InvokeRequired)
             {
-                taLblDel = new AddUrlAclLabelDelegate(Del_AddUrlAclLabel);
-                this.Invoke(taLblDel, new object[] { "Adding URL Reservation..." });
+                aclLblDel = new AddUrlAclLabelDelegate(Del_AddUrlAclLabel);
+                this.Invoke(aclLblDel, new object[] { "Adding URL Reservation..." });
             }
             else
             {
@@ -681,8 +681,8 @@ namespace WebScanCap_PostInstall {
 
             if (this.addPathVarPictureBox.InvokeRequired)
             {
-                pwPbDel = new AddPathPbImageDelegate(Del_AddPathPbImage);
-                this.Invoke(pwPbDel, new object[] { rootDir + "\\img\\wait.gif" });
+                pathPbDel = new AddPathPbImageDelegate(Del_AddPathPbImage);
+                this.Invoke(pathPbDel, new object[] { rootDir + "\\img\\wait.gif" });
             }
             else
             {
@@ -690,8 +690,8 @@ namespace WebScanCap_PostInstall {
             }
             if (this.addPathVarLabel.InvokeRequired)
             {
-                pwLblDel = new AddPathLabelDelegate(Del_AddPathLabel);
-                this.Invoke(pwLblDel, new object[] { "Adding 'Path' System Environment Variable..." });
+                pathLblDel = new AddPathLabelDelegate(Del_AddPathLabel);
+                this.Invoke(pathLblDel, new object[] { "Adding 'Path' System Environment Variable..." });
             }
             else
             {
