@@ -2558,7 +2558,6 @@ namespace WebScanCap_PostInstall {
             {
                 StdOutToFile.Append(cmdProcess.StandardOutput.ReadToEnd());
             }
-            string returnStr = StdOutToFile.ToString();
             cmdProcess.Dispose();
         }
     }
