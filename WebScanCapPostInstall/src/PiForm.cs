@@ -70,38 +70,38 @@ namespace WebScanCap_PostInstall {
         }
 
         #region UI Thread Delegates
-        private delegate void AddPathLabelDelegate(string img);
+        private delegate void AddPathLabelDelegate(string txt);
         private delegate void AddPathPbImageDelegate(string img);
         private delegate void AddPathVisibleDelegate(bool val);
-        private delegate void AddPersonalCertLabelDelegate(string img);
+        private delegate void AddPersonalCertLabelDelegate(string txt);
         private delegate void AddPersonalCertPbImageDelegate(string img);
         private delegate void AddPersonalCertVisibleDelegate(bool val);
-        private delegate void AddRegKeyLabelDelegate(string img);
+        private delegate void AddRegKeyLabelDelegate(string txt);
         private delegate void AddRegKeyPbImageDelegate(string img);
         private delegate void AddRegKeyVisibleDelegate(bool val);
-        private delegate void AddTrustCertLabelDelegate(string img);
+        private delegate void AddTrustCertLabelDelegate(string txt);
         private delegate void AddTrustCertPbImageDelegate(string img);
         private delegate void AddTrustCertVisibleDelegate(bool val);
-        private delegate void AddUrlAclLabelDelegate(string img);
+        private delegate void AddUrlAclLabelDelegate(string txt);
         private delegate void AddUrlAclPbImageDelegate(string img);
         private delegate void AddUrlAclVisibleDelegate(bool val);
-        private delegate void BindCertsLabelDelegate(string img);
+        private delegate void BindCertsLabelDelegate(string txt);
         private delegate void BindCertsPbImageDelegate(string img);
         private delegate void BindCertsVisibleDelegate(bool val);
         private delegate void CloseIconDelegate(uint val);
         private delegate void FormCloseDelegate();
-        private delegate void SetCopyConfigLabelDelegate(string img);
+        private delegate void SetCopyConfigLabelDelegate(string txt);
         private delegate void SetCopyConfigPbImageDelegate(string img);
         private delegate void SetCopyConfigVisibleDelegate(bool val);
         private delegate void SetOkButtonEnableDelegate(bool val);
         private delegate void SetOkButtonVisibleDelegate(bool val);
-        private delegate void SetOriginPolicyLabelDelegate(string img);
+        private delegate void SetOriginPolicyLabelDelegate(string txt);
         private delegate void SetOriginPolicyPbImageDelegate(string img);
         private delegate void SetOriginPolicyVisibleDelegate(bool val);
-        private delegate void SetUpdateXmlLabelDelegate(string img);
+        private delegate void SetUpdateXmlLabelDelegate(string txt);
         private delegate void SetUpdateXmlPbImageDelegate(string img);
         private delegate void SetUpdateXmlVisibleDelegate(bool val);
-        private delegate void StartWsLabelDelegate(string img);
+        private delegate void StartWsLabelDelegate(string txt);
         private delegate void StartWsPbImageDelegate(string img);
         private delegate void StartWsVisibleDelegate(bool val);
 
@@ -517,10 +517,10 @@ namespace WebScanCap_PostInstall {
             AddTrustCertLabelDelegate tcLblDel;
             BindCertsPbImageDelegate bcPbDel;
             BindCertsLabelDelegate bcLblDel;
-            AddUrlAclPbImageDelegate taPbDel;
-            AddUrlAclLabelDelegate taLblDel;
-            AddPathPbImageDelegate pwPbDel;
-            AddPathLabelDelegate pwLblDel;
+            AddUrlAclPbImageDelegate aclPbDel;
+            AddUrlAclLabelDelegate aclLblDel;
+            AddPathPbImageDelegate pathPbDel;
+            AddPathLabelDelegate pathLblDel;
             StartWsPbImageDelegate swPbDel;
             StartWsLabelDelegate swLblDel;
             FormCloseDelegate formDel;
@@ -662,8 +662,8 @@ namespace WebScanCap_PostInstall {
 
             if (this.addUrlAclPictureBox.InvokeRequired)
             {
-                taPbDel = new AddUrlAclPbImageDelegate(Del_AddUrlAclPbImage);
-                this.Invoke(taPbDel, new object[] { rootDir + "\\img\\wait.gif" });
+                aclPbDel = new AddUrlAclPbImageDelegate(Del_AddUrlAclPbImage);
+                this.Invoke(aclPbDel, new object[] { rootDir + "\\img\\wait.gif" });
             }
             else
             {
@@ -671,8 +671,8 @@ namespace WebScanCap_PostInstall {
             }
             if (this.addUrlAclLabel.InvokeRequired)
             {
-                taLblDel = new AddUrlAclLabelDelegate(Del_AddUrlAclLabel);
-                this.Invoke(taLblDel, new object[] { "Adding URL Reservation..." });
+                aclLblDel = new AddUrlAclLabelDelegate(Del_AddUrlAclLabel);
+                this.Invoke(aclLblDel, new object[] { "Adding URL Reservation..." });
             }
             else
             {
@@ -681,8 +681,8 @@ namespace WebScanCap_PostInstall {
 
             if (this.addPathVarPictureBox.InvokeRequired)
             {
-                pwPbDel = new AddPathPbImageDelegate(Del_AddPathPbImage);
-                this.Invoke(pwPbDel, new object[] { rootDir + "\\img\\wait.gif" });
+                pathPbDel = new AddPathPbImageDelegate(Del_AddPathPbImage);
+                this.Invoke(pathPbDel, new object[] { rootDir + "\\img\\wait.gif" });
             }
             else
             {
@@ -690,8 +690,8 @@ namespace WebScanCap_PostInstall {
             }
             if (this.addPathVarLabel.InvokeRequired)
             {
-                pwLblDel = new AddPathLabelDelegate(Del_AddPathLabel);
-                this.Invoke(pwLblDel, new object[] { "Adding 'Path' System Environment Variable..." });
+                pathLblDel = new AddPathLabelDelegate(Del_AddPathLabel);
+                this.Invoke(pathLblDel, new object[] { "Adding 'Path' System Environment Variable..." });
             }
             else
             {
@@ -1127,10 +1127,10 @@ namespace WebScanCap_PostInstall {
                 desCrypt.Key = Encoding.ASCII.GetBytes(Keys.GetKeyString());
                 desCrypt.IV = Encoding.ASCII.GetBytes(Keys.GetVectString());
 
-                ICryptoTransform desDecrypt = desCrypt.CreateEncryptor();
+                ICryptoTransform desEncrypt = desCrypt.CreateEncryptor();
                 logWriter.WriteLine(DateTime.Now.ToLocalTime().ToString() + " -- Update XML String encrypted");
 
-                CryptoStream crStream = new CryptoStream(cryptFile, desDecrypt, CryptoStreamMode.Write);
+                CryptoStream crStream = new CryptoStream(cryptFile, desEncrypt, CryptoStreamMode.Write);
                 crStream.Write(clearBytes, 0, clearBytes.Length);
                 crStream.Close();
                 cryptFile.Close();
@@ -1243,10 +1243,10 @@ namespace WebScanCap_PostInstall {
                 desCrypt.Key = Encoding.ASCII.GetBytes(Keys.GetKeyString());
                 desCrypt.IV = Encoding.ASCII.GetBytes(Keys.GetVectString());
 
-                ICryptoTransform desDecrypt = desCrypt.CreateEncryptor();
+                ICryptoTransform desEncrypt = desCrypt.CreateEncryptor();
                 logWriter.WriteLine(DateTime.Now.ToLocalTime().ToString() + " -- Origin XML String encrypted");
 
-                CryptoStream crStream = new CryptoStream(cryptFile, desDecrypt, CryptoStreamMode.Write);
+                CryptoStream crStream = new CryptoStream(cryptFile, desEncrypt, CryptoStreamMode.Write);
                 crStream.Write(clearBytes, 0, clearBytes.Length);
                 crStream.Close();
                 cryptFile.Close();
@@ -2442,8 +2442,8 @@ namespace WebScanCap_PostInstall {
                 desCrypt.Key = Encoding.ASCII.GetBytes(Keys.GetKeyString());
                 desCrypt.IV = Encoding.ASCII.GetBytes(Keys.GetVectString());
 
-                ICryptoTransform desDecrypt = desCrypt.CreateEncryptor();
-                CryptoStream crStream = new CryptoStream(cryptFile, desDecrypt, CryptoStreamMode.Write);
+                ICryptoTransform desEncrypt = desCrypt.CreateEncryptor();
+                CryptoStream crStream = new CryptoStream(cryptFile, desEncrypt, CryptoStreamMode.Write);
                 crStream.Write(clearBytes, 0, clearBytes.Length);
                 crStream.Close();
                 cryptFile.Close();
@@ -2558,7 +2558,6 @@ namespace WebScanCap_PostInstall {
             {
                 StdOutToFile.Append(cmdProcess.StandardOutput.ReadToEnd());
             }
-            string returnStr = StdOutToFile.ToString();
             cmdProcess.Dispose();
         }
     }
