@@ -1290,7 +1290,7 @@ namespace WebScanCapture
                     // ServicePointManager is process-wide, so this callback applies to every HTTPS
                     // request made through it in this process. A certificate is accepted only when
                     // there are no SSL policy errors.
-                    ServicePointManager.ServerCertificateValidationCallback = delegate (Object param0, System.Security.Cryptography.X509Certificates.X509Certificate param1, System.Security.Cryptography.X509Certificates.X509Chain param2, System.Net.Security.SslPolicyErrors param3) { return param3 == SslPolicyErrors.None; };
+                    ServicePointManager.ServerCertificateValidationCallback = delegate (Object sender, System.Security.Cryptography.X509Certificates.X509Certificate certificate, System.Security.Cryptography.X509Certificates.X509Chain chain, System.Net.Security.SslPolicyErrors sslPolicyErrors) { return sslPolicyErrors == SslPolicyErrors.None; };
                     // This is a synchronous call on the UI thread, so the tray menu stops
                     // responding until the server answers or the request fails.
                     currentServerVersion = webClient.DownloadString(updateUrlRoot);
