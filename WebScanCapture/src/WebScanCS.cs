@@ -1651,8 +1651,8 @@ namespace WebScanCapture
 
         private void WebClient_DownloadProgressChanged(object sender, DownloadProgressChangedEventArgs e)
         {            
-            double bytesInDouble = (double)e.BytesReceived;
-            double totalBytesDouble = (double)e.TotalBytesToReceive;
+            double bytesInDouble = e.BytesReceived;
+            double totalBytesDouble = e.TotalBytesToReceive;
 
             // Skipping a zero byte count also avoids 0/0 giving NaN when both counts are still
             // zero.
