@@ -663,8 +663,7 @@ namespace WebScanCapture
                         // reply itself.
                         if(wsTwainDLM.InvokeRequired)
                         {
-                            TwainCloseDelegate lof = new TwainCloseDelegate(wsTwainDLM.StartScan);
-                            wsTwainDLM.Invoke(lof, new object[] { });
+                            wsTwainDLM.Invoke(new TwainCloseDelegate(wsTwainDLM.StartScan), new object[] { });
                         }
                         else
                         {
@@ -863,8 +862,6 @@ namespace WebScanCapture
                 {
                     if (initMsg.m_scannerType == 13)//Browser UI
                     {
-                        TwainCloseDelegate lof;
-
                         // The user may already have closed the form, so a missing or disposed form
                         // is skipped. Shutdown still reports success.
                         if (wsTwainUI != null)
@@ -873,8 +870,7 @@ namespace WebScanCapture
                             {
                                 if(wsTwainUI.InvokeRequired)
                                 {
-                                    lof = new TwainCloseDelegate(wsTwainUI.Close);
-                                    wsTwainUI.Invoke(lof, new object[] {});
+                                    wsTwainUI.Invoke(new TwainCloseDelegate(wsTwainUI.Close), new object[] {});
                                 }
                                 else
                                 {
@@ -896,8 +892,7 @@ namespace WebScanCapture
                         // As with start, this branch sends no shutdown reply itself.
                         if(wsTwainDLM.InvokeRequired)
                         {
-                            TwainCloseDelegate lof = new TwainCloseDelegate(wsTwainDLM.Shutdown);
-                            wsTwainDLM.Invoke(lof, new object[] { });
+                            wsTwainDLM.Invoke(new TwainCloseDelegate(wsTwainDLM.Shutdown), new object[] { });
                         }
                         else
                         {
@@ -906,16 +901,13 @@ namespace WebScanCapture
                     }
                     else if (initMsg.m_scannerType == 15)//Browser FXD
                     {
-                        TwainCloseDelegate lof;
-
                         if (wsTwainFXD != null)
                         {
                             if (!wsTwainFXD.IsDisposed)
                             {
                                 if (wsTwainFXD.InvokeRequired)
                                 {
-                                    lof = new TwainCloseDelegate(wsTwainFXD.Close);
-                                    wsTwainFXD.Invoke(lof, new object[] { });
+                                    wsTwainFXD.Invoke(new TwainCloseDelegate(wsTwainFXD.Close), new object[] { });
                                 }
                                 else
                                 {
@@ -933,16 +925,13 @@ namespace WebScanCapture
                     }
                     else if (initMsg.m_scannerType == 16)
                     {
-                        TwainCloseDelegate lof;
-
                         if (wsImportForm != null)
                         {
                             if (!wsImportForm.IsDisposed)
                             {
                                 if (wsImportForm.InvokeRequired)
                                 {
-                                    lof = new TwainCloseDelegate(wsImportForm.Close);
-                                    wsImportForm.Invoke(lof, new object[] { });
+                                    wsImportForm.Invoke(new TwainCloseDelegate(wsImportForm.Close), new object[] { });
                                 }
                                 else
                                 {
@@ -960,16 +949,13 @@ namespace WebScanCapture
                     }
                     else//Browser WIA-FXD
                     {
-                        TwainCloseDelegate lof;
-
                         if (wsWiaFXD != null)
                         {
                             if (!wsWiaFXD.IsDisposed)
                             {
                                 if (wsWiaFXD.InvokeRequired)
                                 {
-                                    lof = new TwainCloseDelegate(wsWiaFXD.Close);
-                                    wsWiaFXD.Invoke(lof, new object[] { });
+                                    wsWiaFXD.Invoke(new TwainCloseDelegate(wsWiaFXD.Close), new object[] { });
                                 }
                                 else
                                 {
