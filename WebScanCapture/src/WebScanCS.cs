@@ -1178,13 +1178,13 @@ namespace WebScanCapture
                 cryptic.Key = System.Text.Encoding.ASCII.GetBytes(Keys.GetKeyString());
                 cryptic.IV = System.Text.Encoding.ASCII.GetBytes(Keys.GetVectString());
                 String xContent;
-                using (FileStream fForm = new FileStream(ucFile, FileMode.Open, FileAccess.Read))
+                using (FileStream fileStream = new FileStream(ucFile, FileMode.Open, FileAccess.Read))
                 {
                     ICryptoTransform des = cryptic.CreateDecryptor();
-                    CryptoStream eForm = new CryptoStream(fForm, des, CryptoStreamMode.Read);
-                    xContent = new StreamReader(eForm).ReadToEnd();
-                    eForm.Close();
-                    fForm.Close();
+                    CryptoStream cryptoStream = new CryptoStream(fileStream, des, CryptoStreamMode.Read);
+                    xContent = new StreamReader(cryptoStream).ReadToEnd();
+                    cryptoStream.Close();
+                    fileStream.Close();
                 }
                                                 
                 //Get the update uri root
