@@ -436,7 +436,7 @@ namespace WebScanCapture
                 // Error codes used here: 200 init, 201 scanner info, 202 start, 203 stop, 204
                 // shutdown.
                 ScanErrorEventArgs se_e = new ScanErrorEventArgs();
-                se_e.m_nErr = 200;
+                se_e.m_nErr = (Int64)GlobalObjects.WSErrorTypes.ET_GEN_INITIALIZE;
                 se_e.m_strError = errorStr;
                 wscMain_ScanErrorEvent(this, se_e);
 
@@ -577,7 +577,7 @@ namespace WebScanCapture
                 String errString = "WebScanCS failed to Get Scanner Info: " + exc.Message;
 
                 ScanErrorEventArgs se_e = new ScanErrorEventArgs();
-                se_e.m_nErr = 201;
+                se_e.m_nErr = (Int64)GlobalObjects.WSErrorTypes.ET_GEN_GET_SCAN_INFO;
                 se_e.m_strError = errString;
                 wscMain_ScanErrorEvent(this, se_e);
 
@@ -702,7 +702,7 @@ namespace WebScanCapture
                 String errStr = "WebScanCS failed to Start Capture: " + exc.Message;
 
                 ScanErrorEventArgs se_e = new ScanErrorEventArgs();
-                se_e.m_nErr = 202;
+                se_e.m_nErr = (Int64)GlobalObjects.WSErrorTypes.ET_GEN_START_FEED;
                 se_e.m_strError = errStr;
                 wscMain_ScanErrorEvent(this, se_e);
 
@@ -806,7 +806,7 @@ namespace WebScanCapture
                 String errStr = "WebScanCS failed to Stop Capture: " + exc.Message;
 
                 ScanErrorEventArgs se_e = new ScanErrorEventArgs();
-                se_e.m_nErr = 203;
+                se_e.m_nErr = (Int64)GlobalObjects.WSErrorTypes.ET_GEN_STOP_FEED;
                 se_e.m_strError = errStr;
                 wscMain_ScanErrorEvent(this, se_e);
 
@@ -983,7 +983,7 @@ namespace WebScanCapture
                 String errstr = "WebScanCS failed to Shutdown: " + exc.Message;
 
                 ScanErrorEventArgs se_e = new ScanErrorEventArgs();
-                se_e.m_nErr = 204;
+                se_e.m_nErr = (Int64)GlobalObjects.WSErrorTypes.ET_GEN_SHUTDOWN;
                 se_e.m_strError = errstr;
                 wscMain_ScanErrorEvent(this, se_e);
 
