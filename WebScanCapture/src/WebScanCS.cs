@@ -436,7 +436,7 @@ namespace WebScanCapture
                 // Error codes used here: 200 init, 201 scanner info, 202 start, 203 stop, 204
                 // shutdown.
                 ScanErrorEventArgs se_e = new ScanErrorEventArgs();
-                se_e.m_nErr = 200;
+                se_e.m_nErr = (Int64)GlobalObjects.WSErrorTypes.ET_GEN_INITIALIZE;
                 se_e.m_strError = errorStr;
                 wscMain_ScanErrorEvent(this, se_e);
 
@@ -577,7 +577,7 @@ namespace WebScanCapture
                 String errString = "WebScanCS failed to Get Scanner Info: " + exc.Message;
 
                 ScanErrorEventArgs se_e = new ScanErrorEventArgs();
-                se_e.m_nErr = 201;
+                se_e.m_nErr = (Int64)GlobalObjects.WSErrorTypes.ET_GEN_GET_SCAN_INFO;
                 se_e.m_strError = errString;
                 wscMain_ScanErrorEvent(this, se_e);
 
@@ -663,8 +663,7 @@ namespace WebScanCapture
                         // reply itself.
                         if(wsTwainDLM.InvokeRequired)
                         {
-                            TwainCloseDelegate lof = new TwainCloseDelegate(wsTwainDLM.StartScan);
-                            wsTwainDLM.Invoke(lof, new object[] { });
+                            wsTwainDLM.Invoke(new TwainCloseDelegate(wsTwainDLM.StartScan), new object[] { });
                         }
                         else
                         {
@@ -703,7 +702,7 @@ namespace WebScanCapture
                 String errStr = "WebScanCS failed to Start Capture: " + exc.Message;
 
                 ScanErrorEventArgs se_e = new ScanErrorEventArgs();
-                se_e.m_nErr = 202;
+                se_e.m_nErr = (Int64)GlobalObjects.WSErrorTypes.ET_GEN_START_FEED;
                 se_e.m_strError = errStr;
                 wscMain_ScanErrorEvent(this, se_e);
 
@@ -807,7 +806,7 @@ namespace WebScanCapture
                 String errStr = "WebScanCS failed to Stop Capture: " + exc.Message;
 
                 ScanErrorEventArgs se_e = new ScanErrorEventArgs();
-                se_e.m_nErr = 203;
+                se_e.m_nErr = (Int64)GlobalObjects.WSErrorTypes.ET_GEN_STOP_FEED;
                 se_e.m_strError = errStr;
                 wscMain_ScanErrorEvent(this, se_e);
 
@@ -863,8 +862,6 @@ namespace WebScanCapture
                 {
                     if (initMsg.m_scannerType == 13)//Browser UI
                     {
-                        TwainCloseDelegate lof;
-
                         // The user may already have closed the form, so a missing or disposed form
                         // is skipped. Shutdown still reports success.
                         if (wsTwainUI != null)
@@ -873,8 +870,7 @@ namespace WebScanCapture
                             {
                                 if(wsTwainUI.InvokeRequired)
                                 {
-                                    lof = new TwainCloseDelegate(wsTwainUI.Close);
-                                    wsTwainUI.Invoke(lof, new object[] {});
+                                    wsTwainUI.Invoke(new TwainCloseDelegate(wsTwainUI.Close), new object[] {});
                                 }
                                 else
                                 {
@@ -896,8 +892,7 @@ namespace WebScanCapture
                         // As with start, this branch sends no shutdown reply itself.
                         if(wsTwainDLM.InvokeRequired)
                         {
-                            TwainCloseDelegate lof = new TwainCloseDelegate(wsTwainDLM.Shutdown);
-                            wsTwainDLM.Invoke(lof, new object[] { });
+                            wsTwainDLM.Invoke(new TwainCloseDelegate(wsTwainDLM.Shutdown), new object[] { });
                         }
                         else
                         {
@@ -906,16 +901,13 @@ namespace WebScanCapture
                     }
                     else if (initMsg.m_scannerType == 15)//Browser FXD
                     {
-                        TwainCloseDelegate lof;
-
                         if (wsTwainFXD != null)
                         {
                             if (!wsTwainFXD.IsDisposed)
                             {
                                 if (wsTwainFXD.InvokeRequired)
                                 {
-                                    lof = new TwainCloseDelegate(wsTwainFXD.Close);
-                                    wsTwainFXD.Invoke(lof, new object[] { });
+                                    wsTwainFXD.Invoke(new TwainCloseDelegate(wsTwainFXD.Close), new object[] { });
                                 }
                                 else
                                 {
@@ -933,16 +925,13 @@ namespace WebScanCapture
                     }
                     else if (initMsg.m_scannerType == 16)
                     {
-                        TwainCloseDelegate lof;
-
                         if (wsImportForm != null)
                         {
                             if (!wsImportForm.IsDisposed)
                             {
                                 if (wsImportForm.InvokeRequired)
                                 {
-                                    lof = new TwainCloseDelegate(wsImportForm.Close);
-                                    wsImportForm.Invoke(lof, new object[] { });
+                                    wsImportForm.Invoke(new TwainCloseDelegate(wsImportForm.Close), new object[] { });
                                 }
                                 else
                                 {
@@ -960,16 +949,13 @@ namespace WebScanCapture
                     }
                     else//Browser WIA-FXD
                     {
-                        TwainCloseDelegate lof;
-
                         if (wsWiaFXD != null)
                         {
                             if (!wsWiaFXD.IsDisposed)
                             {
                                 if (wsWiaFXD.InvokeRequired)
                                 {
-                                    lof = new TwainCloseDelegate(wsWiaFXD.Close);
-                                    wsWiaFXD.Invoke(lof, new object[] { });
+                                    wsWiaFXD.Invoke(new TwainCloseDelegate(wsWiaFXD.Close), new object[] { });
                                 }
                                 else
                                 {
@@ -997,7 +983,7 @@ namespace WebScanCapture
                 String errstr = "WebScanCS failed to Shutdown: " + exc.Message;
 
                 ScanErrorEventArgs se_e = new ScanErrorEventArgs();
-                se_e.m_nErr = 204;
+                se_e.m_nErr = (Int64)GlobalObjects.WSErrorTypes.ET_GEN_SHUTDOWN;
                 se_e.m_strError = errstr;
                 wscMain_ScanErrorEvent(this, se_e);
 
@@ -1192,13 +1178,13 @@ namespace WebScanCapture
                 cryptic.Key = System.Text.Encoding.ASCII.GetBytes(Keys.GetKeyString());
                 cryptic.IV = System.Text.Encoding.ASCII.GetBytes(Keys.GetVectString());
                 String xContent;
-                using (FileStream fForm = new FileStream(ucFile, FileMode.Open, FileAccess.Read))
+                using (FileStream fileStream = new FileStream(ucFile, FileMode.Open, FileAccess.Read))
                 {
                     ICryptoTransform des = cryptic.CreateDecryptor();
-                    CryptoStream eForm = new CryptoStream(fForm, des, CryptoStreamMode.Read);
-                    xContent = new StreamReader(eForm).ReadToEnd();
-                    eForm.Close();
-                    fForm.Close();
+                    CryptoStream cryptoStream = new CryptoStream(fileStream, des, CryptoStreamMode.Read);
+                    xContent = new StreamReader(cryptoStream).ReadToEnd();
+                    cryptoStream.Close();
+                    fileStream.Close();
                 }
                                                 
                 //Get the update uri root
@@ -1290,7 +1276,7 @@ namespace WebScanCapture
                     // ServicePointManager is process-wide, so this callback applies to every HTTPS
                     // request made through it in this process. A certificate is accepted only when
                     // there are no SSL policy errors.
-                    ServicePointManager.ServerCertificateValidationCallback = delegate (Object param0, System.Security.Cryptography.X509Certificates.X509Certificate param1, System.Security.Cryptography.X509Certificates.X509Chain param2, System.Net.Security.SslPolicyErrors param3) { return param3 == SslPolicyErrors.None; };
+                    ServicePointManager.ServerCertificateValidationCallback = delegate (Object sender, System.Security.Cryptography.X509Certificates.X509Certificate certificate, System.Security.Cryptography.X509Certificates.X509Chain chain, System.Net.Security.SslPolicyErrors sslPolicyErrors) { return sslPolicyErrors == SslPolicyErrors.None; };
                     // This is a synchronous call on the UI thread, so the tray menu stops
                     // responding until the server answers or the request fails.
                     currentServerVersion = webClient.DownloadString(updateUrlRoot);
@@ -1651,8 +1637,8 @@ namespace WebScanCapture
 
         private void WebClient_DownloadProgressChanged(object sender, DownloadProgressChangedEventArgs e)
         {            
-            double bytesInDouble = (double)e.BytesReceived;
-            double totalBytesDouble = (double)e.TotalBytesToReceive;
+            double bytesInDouble = e.BytesReceived;
+            double totalBytesDouble = e.TotalBytesToReceive;
 
             // Skipping a zero byte count also avoids 0/0 giving NaN when both counts are still
             // zero.
