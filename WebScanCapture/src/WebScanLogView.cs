@@ -116,60 +116,48 @@ namespace WebScanCapture
                     //load log xml file
                     string theFileContentsString = "<root>\r\n" + File.ReadAllText(logFileList[selectLogComboBox.SelectedIndex]) + "</root>";
 
-                    using (MemoryStream theXmlStream = new MemoryStream())
+                    XmlDocument theXmlDoc = new XmlDocument();
+                    // With no resolver, DTDs and external entities named in the file are not
+                    // fetched.
+                    theXmlDoc.XmlResolver = null;
+                    theXmlDoc.LoadXml(theFileContentsString);
+                    // FirstChild is the added root because the wrapper text begins with it.
+                    XmlNode theXmlNode = theXmlDoc.FirstChild;
+                    if (theXmlNode.ChildNodes.Count < 1)
                     {
-                        //copying the file contents into the stream
-                        using (FileStream theFileStream = new FileStream(logFileList[selectLogComboBox.SelectedIndex], FileMode.Open, FileAccess.Read))
+                        MessageBox.Show("No log information is stored in this log.");
+                    }
+                    else
+                    {
+                        for (int i = 0; i < theXmlNode.ChildNodes.Count; i++)
                         {
-                            byte[] bytes = new byte[theFileStream.Length];
-                            theFileStream.Read(bytes, 0, (int)theFileStream.Length);
-                            theXmlStream.Write(bytes, 0, (int)theFileStream.Length);
-                        }
-                        XmlDocument theXmlDoc = new XmlDocument();
-                        // With no resolver, DTDs and external entities named in the file are not
-                        // fetched.
-                        theXmlDoc.XmlResolver = null;
-                        theXmlDoc.LoadXml(theFileContentsString);
-                        // FirstChild is the added root because the wrapper text begins with it.
-                        XmlNode theXmlNode = theXmlDoc.FirstChild;
-                        if (theXmlNode.ChildNodes.Count < 1)
-                        {
-                            MessageBox.Show("No log information is stored in this log.");
-                        }
-                        else
-                        {
-                            for (int i = 0; i < theXmlNode.ChildNodes.Count; i++)
-                            {
-                                XmlNode theXmlEntry = theXmlNode.ChildNodes[i];
-                                // Each entry must have category, time and message as its first
-                                // three child nodes, in that order. A shorter entry throws and
-                                // aborts the whole load.
-                                string tempCategory = theXmlEntry.ChildNodes[0].InnerText;
-                                string tempTime = theXmlEntry.ChildNodes[1].InnerText;
-                                string tempMessage = theXmlEntry.ChildNodes[2].InnerText;
-                                DataRow theRow = theTable.NewRow();
-                                // The DataTable converts this text to DateTime; text it cannot
-                                // parse throws.
-                                theRow[0] = tempTime;
-                                theRow[1] = tempMessage;
-                                theRow[2] = tempCategory;
-                                theTable.Rows.Add(theRow);
-                            }
+                            XmlNode theXmlEntry = theXmlNode.ChildNodes[i];
+                            // Each entry must have category, time and message as its first
+                            // three child nodes, in that order. A shorter entry throws and
+                            // aborts the whole load.
+                            string tempCategory = theXmlEntry.ChildNodes[0].InnerText;
+                            string tempTime = theXmlEntry.ChildNodes[1].InnerText;
+                            string tempMessage = theXmlEntry.ChildNodes[2].InnerText;
+                            DataRow theRow = theTable.NewRow();
+                            // The DataTable converts this text to DateTime; text it cannot
+                            // parse throws.
+                            theRow[0] = tempTime;
+                            theRow[1] = tempMessage;
+                            theRow[2] = tempCategory;
+                            theTable.Rows.Add(theRow);
                         }
                     }
                     //table is built, bind it
                     this.consoleDataGridView.DataSource = theTable;
                     //format datetime as fine
                     this.consoleDataGridView.Columns[0].DefaultCellStyle.Format = "MM-dd-yyyy HH:mm:ss.fff";
-                    int tempColLength = this.consoleDataGridView.Columns[0].Width;
-                    int tempColLength1 = this.consoleDataGridView.Columns[1].Width;
                     // Only narrow columns are widened; columns already wider keep their auto-sized
                     // width.
-                    if (tempColLength < 200)
+                    if (this.consoleDataGridView.Columns[0].Width < 200)
                     {
                         this.consoleDataGridView.Columns[0].Width = 190;
                     }
-                    if (tempColLength1 < 620)
+                    if (this.consoleDataGridView.Columns[1].Width < 620)
                     {
                         this.consoleDataGridView.Columns[1].Width = 620;
                     }
