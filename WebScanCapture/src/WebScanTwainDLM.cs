@@ -124,10 +124,10 @@ namespace WebScanCapture
                 itemArgsList = new List<ScanItemReadyEventArgs>();
 
                 // Get installed TWAIN data sources.
+                String szIdentity = "";
                 String szStatus = "";
-                String szFeederStatus = "";
                 string szParam = "";
-                String[] aszDrivers = twainToolkit.GetDrivers(ref szStatus);
+                String[] aszDrivers = twainToolkit.GetDrivers(ref szIdentity);
 
                 // A null list is treated as no drivers installed. Scan error and init-complete
                 // events are raised before the form closes.
@@ -156,8 +156,8 @@ namespace WebScanCapture
                 sts = twainToolkit.Send("DG_CONTROL", 
                                         "DAT_IDENTITY", 
                                         "MSG_OPENDS", 
-                                        ref szStatus, 
-                                        ref szFeederStatus);
+                                        ref szIdentity, 
+                                        ref szStatus);
                 if (sts != TWAINCSToolkit.STS.SUCCESS)
                 {
                     ScanErrorEventArgs scanErrArgs = new ScanErrorEventArgs();
@@ -180,7 +180,7 @@ namespace WebScanCapture
                 tkOpenBool = true;
 
                 // Set the memory transfer mode
-                szFeederStatus = "";
+                szStatus = "";
                 // The transfer mechanism must be set after the source is opened and before
                 // scanning is enabled.
                 szParam = "ICAP_XFERMECH,TWON_ONEVALUE,TWTY_UINT16,2";
@@ -188,18 +188,18 @@ namespace WebScanCapture
                                         "DAT_CAPABILITY",
                                         "MSG_SET",
                                         ref szParam,
-                                        ref szFeederStatus);
+                                        ref szStatus);
 
                 if (sts != TWAINCSToolkit.STS.SUCCESS)
                 {
                     ScanErrorEventArgs scanErrArgs = new ScanErrorEventArgs();
                     scanErrArgs.m_nErr = (Int64)ScanError.SCAN_ERR_INIT_FAILED;
-                    scanErrArgs.m_strError = "Initialize Error: Could not set the memory transfer mechanism. sts=" + sts.ToString() + " -- szStatus=" + szFeederStatus;
+                    scanErrArgs.m_strError = "Initialize Error: Could not set the memory transfer mechanism. sts=" + sts.ToString() + " -- szStatus=" + szStatus;
                     WebScanCaptureMain.OnScanError(this, scanErrArgs);
 
                     InitializeCompleteEventArgs eventArgs = new InitializeCompleteEventArgs();
                     eventArgs.m_bSuccess = false;
-                    eventArgs.m_strInitReqStat = "Initialize Error: Could not set the memory transfer mechanism. sts=" + sts.ToString() + " -- szStatus=" + szFeederStatus;
+                    eventArgs.m_strInitReqStat = "Initialize Error: Could not set the memory transfer mechanism. sts=" + sts.ToString() + " -- szStatus=" + szStatus;
                     WebScanCaptureMain.OnInitializeComplete(this, eventArgs);
 
                     Close();
@@ -208,24 +208,24 @@ namespace WebScanCapture
                 }
 
                 // Set transport's display indicator capability to false
-                szFeederStatus = "";
+                szStatus = "";
                 szParam = "CAP_INDICATORS,TWON_ONEVALUE,TWTY_BOOL,0";
                 sts = twainToolkit.Send("DG_CONTROL",
                                         "DAT_CAPABILITY",
                                         "MSG_SET",
                                         ref szParam,
-                                        ref szFeederStatus);
+                                        ref szStatus);
 
                 if (sts != TWAINCSToolkit.STS.SUCCESS)
                 {
                     ScanErrorEventArgs scanErrArgs = new ScanErrorEventArgs();
                     scanErrArgs.m_nErr = (Int64)ScanError.SCAN_ERR_INIT_FAILED;
-                    scanErrArgs.m_strError = "Initialize Error: Could not set the indicator capability. sts=" + sts.ToString() + " -- szStatus=" + szFeederStatus;
+                    scanErrArgs.m_strError = "Initialize Error: Could not set the indicator capability. sts=" + sts.ToString() + " -- szStatus=" + szStatus;
                     WebScanCaptureMain.OnScanError(this, scanErrArgs);
 
                     InitializeCompleteEventArgs eventArgs = new InitializeCompleteEventArgs();
                     eventArgs.m_bSuccess = false;
-                    eventArgs.m_strInitReqStat = "Initialize Error: Could not set the indicator capability. sts=" + sts.ToString() + " -- szStatus=" + szFeederStatus;
+                    eventArgs.m_strInitReqStat = "Initialize Error: Could not set the indicator capability. sts=" + sts.ToString() + " -- szStatus=" + szStatus;
                     WebScanCaptureMain.OnInitializeComplete(this, eventArgs);
 
                     Close();
@@ -234,29 +234,29 @@ namespace WebScanCapture
                 }
 
                 // Get machine attributes
-                string[] driverSplitStr = szStatus.Split(new char[] { ',' });
+                string[] driverSplitStr = szIdentity.Split(new char[] { ',' });
                 makeString = driverSplitStr[driverSplitStr.Length - 2];
                 modelString = driverSplitStr[driverSplitStr.Length - 1];
                 apiVerString = driverSplitStr[5];
 
-                szFeederStatus = "";
+                szStatus = "";
                 szParam = "CAP_SERIALNUMBER";
                 sts = twainToolkit.Send("DG_CONTROL",
                                         "DAT_CAPABILITY",
                                         "MSG_GETCURRENT",
                                         ref szParam,
-                                        ref szFeederStatus);
+                                        ref szStatus);
 
                 if (sts != TWAINCSToolkit.STS.SUCCESS)
                 {
                     ScanErrorEventArgs scanErrArgs = new ScanErrorEventArgs();
                     scanErrArgs.m_nErr = (Int64)ScanError.SCAN_ERR_INIT_FAILED;
-                    scanErrArgs.m_strError = "Initialize Error: Could not get the serial number. sts=" + sts.ToString() + " -- szStatus=" + szFeederStatus;
+                    scanErrArgs.m_strError = "Initialize Error: Could not get the serial number. sts=" + sts.ToString() + " -- szStatus=" + szStatus;
                     WebScanCaptureMain.OnScanError(this, scanErrArgs);
 
                     InitializeCompleteEventArgs eventArgs = new InitializeCompleteEventArgs();
                     eventArgs.m_bSuccess = false;
-                    eventArgs.m_strInitReqStat = "Initialize Error: Could not get the serial number. sts=" + sts.ToString() + " -- szStatus=" + szFeederStatus;
+                    eventArgs.m_strInitReqStat = "Initialize Error: Could not get the serial number. sts=" + sts.ToString() + " -- szStatus=" + szStatus;
                     WebScanCaptureMain.OnInitializeComplete(this, eventArgs);
 
                     Close();
