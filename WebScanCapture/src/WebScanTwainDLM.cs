@@ -115,7 +115,7 @@ namespace WebScanCapture
 
                 // Create TWAIN Toolkit
                 twainToolkit = new TWAINCSToolkit(Handle, null, ReportImage, null,
-                    "WELSAVO", "DirectLink Merchant", "WebScan", (ushort)(2), (ushort)(3),
+                    "WELSAVO", "DirectLink Merchant", "WebScan", 2, 3,
                     new string[] { "DF_APP2", "DG_CONTROL", "DG_IMAGE" },
                     "USA", "testing...", "ENGLISH_USA", (ushort)(Assembly.GetExecutingAssembly().GetName().Version.Major),
                     (ushort)(Assembly.GetExecutingAssembly().GetName().Version.Build), false, true, RunInUiThread, this);
