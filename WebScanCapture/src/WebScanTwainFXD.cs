@@ -145,7 +145,7 @@ namespace WebScanCapture
                 try
                 {
                     // Get the selected TWAIN driver identity
-                    string szIdentity = (string)identityList[(int)twainDevicesComboBox.SelectedIndex];
+                    string szIdentity = identityList[twainDevicesComboBox.SelectedIndex];
 
                     // Open the TWAIN source
                     string szUnused = "";
@@ -506,7 +506,7 @@ namespace WebScanCapture
             try
             {
                 // Set the selected identity as default
-                string szIdentity = (string)identityList[twainDevicesComboBox.SelectedIndex];
+                string szIdentity = identityList[twainDevicesComboBox.SelectedIndex];
                 string szUnused = "";
                 twainToolkit.Send("DG_CONTROL", "DAT_IDENTITY", "MSG_SET", ref szIdentity, ref szUnused);
                 MessageBox.Show("\"" + twainDevicesComboBox.Text + "\" is now the default TWAIN device.");
