@@ -148,10 +148,10 @@ namespace WebScanCapture
                     string szIdentity = identityList[twainDevicesComboBox.SelectedIndex];
 
                     // Open the TWAIN source
-                    string szUnused = "";
+                    string szStatus = "";
                     // Opening the source must succeed before any capability can be set. szIdentity
                     // may be rewritten by the toolkit.
-                    TWAINCSToolkit.STS sts = twainToolkit.Send("DG_CONTROL", "DAT_IDENTITY", "MSG_OPENDS", ref szIdentity, ref szUnused);
+                    TWAINCSToolkit.STS sts = twainToolkit.Send("DG_CONTROL", "DAT_IDENTITY", "MSG_OPENDS", ref szIdentity, ref szStatus);
                     if (sts != TWAINCSToolkit.STS.SUCCESS)
                     {
                         MessageBox.Show("Unable to open scanner (it is turned on and plugged in?)");
@@ -160,14 +160,14 @@ namespace WebScanCapture
                     }
 
                     // Set the transfer method
-                    szUnused = "";
+                    szStatus = "";
                     // Capability strings are CSV: name, container, item type, value. Value 2 is
                     // TWSX_MEMORY, the memory transfer named in the message below.
                     string szCapability = "ICAP_XFERMECH,TWON_ONEVALUE,TWTY_UINT16,2";
-                    sts = twainToolkit.Send("DG_CONTROL", "DAT_CAPABILITY", "MSG_SET", ref szCapability, ref szUnused);
+                    sts = twainToolkit.Send("DG_CONTROL", "DAT_CAPABILITY", "MSG_SET", ref szCapability, ref szStatus);
                     if (sts != TWAINCSToolkit.STS.SUCCESS)
                     {
-                        MessageBox.Show("Could not set the memory transfer mechanism. sts=" + sts + " -- szStatus=" + szUnused);
+                        MessageBox.Show("Could not set the memory transfer mechanism. sts=" + sts + " -- szStatus=" + szStatus);
                         openCloseButton.Text = "Open";
                         setDefaultButton.Enabled = false;
                         settingsButton.Enabled = false;
@@ -178,12 +178,12 @@ namespace WebScanCapture
                     }
 
                     // Don't display TWAIN indicators
-                    szUnused = "";
+                    szStatus = "";
                     szCapability = "CAP_INDICATORS,TWON_ONEVALUE,TWTY_BOOL,0";
-                    sts = twainToolkit.Send("DG_CONTROL", "DAT_CAPABILITY", "MSG_SET", ref szCapability, ref szUnused);
+                    sts = twainToolkit.Send("DG_CONTROL", "DAT_CAPABILITY", "MSG_SET", ref szCapability, ref szStatus);
                     if (sts != TWAINCSToolkit.STS.SUCCESS)
                     {
-                        MessageBox.Show("Could not set the indicator capability. sts=" + sts + " -- szStatus=" + szUnused);
+                        MessageBox.Show("Could not set the indicator capability. sts=" + sts + " -- szStatus=" + szStatus);
                         openCloseButton.Text = "Open";
                         setDefaultButton.Enabled = false;
                         settingsButton.Enabled = false;
@@ -203,65 +203,65 @@ namespace WebScanCapture
                     //      the Documate 262 only does 1-bit B&W.
                     //   5) Enable Automatic Border Detection.
                     //   6) Enable Autobright.
-                    szUnused = "";
+                    szStatus = "";
                     szCapability = "ICAP_AUTOMATICDESKEW,TWON_ONEVALUE,TWTY_BOOL,1";
-                    sts = twainToolkit.Send("DG_CONTROL", "DAT_CAPABILITY", "MSG_SET", ref szCapability, ref szUnused);
+                    sts = twainToolkit.Send("DG_CONTROL", "DAT_CAPABILITY", "MSG_SET", ref szCapability, ref szStatus);
 
                     // Each setting runs only if the one before it returned SUCCESS or
                     // CAPUNSUPPORTED, so a driver that lacks a feature still opens. Any other
                     // status stops the chain, shows a message and returns.
                     if (sts == TWAINCSToolkit.STS.SUCCESS || sts == TWAINCSToolkit.STS.CAPUNSUPPORTED)
                     {
-                        szUnused = "";
+                        szStatus = "";
                         szCapability = "ICAP_XRESOLUTION,TWON_ONEVALUE,TWTY_FIX32,200";
-                        sts = twainToolkit.Send("DG_CONTROL", "DAT_CAPABILITY", "MSG_SET", ref szCapability, ref szUnused);
+                        sts = twainToolkit.Send("DG_CONTROL", "DAT_CAPABILITY", "MSG_SET", ref szCapability, ref szStatus);
 
                         if (sts == TWAINCSToolkit.STS.SUCCESS || sts == TWAINCSToolkit.STS.CAPUNSUPPORTED)
                         {
-                            szUnused = "";
+                            szStatus = "";
                             szCapability = "ICAP_YRESOLUTION,TWON_ONEVALUE,TWTY_FIX32,200";
-                            sts = twainToolkit.Send("DG_CONTROL", "DAT_CAPABILITY", "MSG_SET", ref szCapability, ref szUnused);
+                            sts = twainToolkit.Send("DG_CONTROL", "DAT_CAPABILITY", "MSG_SET", ref szCapability, ref szStatus);
 
                             if (sts == TWAINCSToolkit.STS.SUCCESS || sts == TWAINCSToolkit.STS.CAPUNSUPPORTED)
                             {
-                                szUnused = "";
+                                szStatus = "";
                                 // Value 1 is TWPT_GRAY in the TWAIN pixel-type table.
                                 szCapability = "ICAP_PIXELTYPE,TWON_ONEVALUE,TWTY_UINT16,1";
-                                sts = twainToolkit.Send("DG_CONTROL", "DAT_CAPABILITY", "MSG_SET", ref szCapability, ref szUnused);
+                                sts = twainToolkit.Send("DG_CONTROL", "DAT_CAPABILITY", "MSG_SET", ref szCapability, ref szStatus);
 
                                 if (sts == TWAINCSToolkit.STS.SUCCESS || sts == TWAINCSToolkit.STS.CAPUNSUPPORTED)
                                 {
-                                    szUnused = "";
+                                    szStatus = "";
                                     szCapability = "ICAP_AUTOMATICDESKEW,TWON_ONEVALUE,TWTY_BOOL,1";
-                                    sts = twainToolkit.Send("DG_CONTROL", "DAT_CAPABILITY", "MSG_SET", ref szCapability, ref szUnused);
+                                    sts = twainToolkit.Send("DG_CONTROL", "DAT_CAPABILITY", "MSG_SET", ref szCapability, ref szStatus);
 
                                     if (sts == TWAINCSToolkit.STS.SUCCESS || sts == TWAINCSToolkit.STS.CAPUNSUPPORTED)
                                     {
-                                        szUnused = "";
+                                        szStatus = "";
                                         szCapability = "ICAP_BITDEPTH,TWON_ONEVALUE,TWTY_UINT16,8";
-                                        sts = twainToolkit.Send("DG_CONTROL", "DAT_CAPABILITY", "MSG_SET", ref szCapability, ref szUnused);
+                                        sts = twainToolkit.Send("DG_CONTROL", "DAT_CAPABILITY", "MSG_SET", ref szCapability, ref szStatus);
 
                                         if (sts == TWAINCSToolkit.STS.SUCCESS || sts == TWAINCSToolkit.STS.CAPUNSUPPORTED)
                                         {
-                                            szUnused = "";
+                                            szStatus = "";
                                             szCapability = "ICAP_AUTOMATICBORDERDETECTION,TWON_ONEVALUE,TWTY_BOOL,1";
-                                            sts = twainToolkit.Send("DG_CONTROL", "DAT_CAPABILITY", "MSG_SET", ref szCapability, ref szUnused);
+                                            sts = twainToolkit.Send("DG_CONTROL", "DAT_CAPABILITY", "MSG_SET", ref szCapability, ref szStatus);
 
                                             if (sts == TWAINCSToolkit.STS.SUCCESS || sts == TWAINCSToolkit.STS.CAPUNSUPPORTED)
                                             {
-                                                szUnused = "";
+                                                szStatus = "";
                                                 szCapability = "ICAP_AUTOBRIGHT,TWON_ONEVALUE,TWTY_BOOL,1";
-                                                sts = twainToolkit.Send("DG_CONTROL", "DAT_CAPABILITY", "MSG_SET", ref szCapability, ref szUnused);
+                                                sts = twainToolkit.Send("DG_CONTROL", "DAT_CAPABILITY", "MSG_SET", ref szCapability, ref szStatus);
 
                                                 if (sts == TWAINCSToolkit.STS.SUCCESS || sts == TWAINCSToolkit.STS.CAPUNSUPPORTED)
                                                 {
                                                     // Check the TWAIN driver's duplex capability
-                                                    szUnused = "";
+                                                    szStatus = "";
                                                     szCapability = "CAP_DUPLEX";
                                                     // MSG_GETCURRENT replaces szCapability with the
                                                     // current value as CSV, and the last field holds the
                                                     // value.
-                                                    sts = twainToolkit.Send("DG_CONTROL", "DAT_CAPABILITY", "MSG_GETCURRENT", ref szCapability, ref szUnused);
+                                                    sts = twainToolkit.Send("DG_CONTROL", "DAT_CAPABILITY", "MSG_GETCURRENT", ref szCapability, ref szStatus);
 
                                                     if (sts == TWAINCSToolkit.STS.CAPUNSUPPORTED)
                                                     {
@@ -298,7 +298,7 @@ namespace WebScanCapture
                                                     }
                                                     else
                                                     {
-                                                        MessageBox.Show("Could not set the indicator capability. sts=" + sts + " -- szStatus=" + szUnused);
+                                                        MessageBox.Show("Could not set the indicator capability. sts=" + sts + " -- szStatus=" + szStatus);
                                                         openCloseButton.Text = "Open";
                                                         setDefaultButton.Enabled = false;
                                                         settingsButton.Enabled = false;
@@ -322,11 +322,11 @@ namespace WebScanCapture
                                                     this.apiVerString = tokens[5];
 
                                                     // Get the serial number...
-                                                    szUnused = "";
+                                                    szStatus = "";
                                                     szCapability = "CAP_SERIALNUMBER";
                                                     // If the serial number query fails, "N/A" is
                                                     // reported. Otherwise the last CSV field is used.
-                                                    sts = twainToolkit.Send("DG_CONTROL", "DAT_CAPABILITY", "MSG_GETCURRENT", ref szCapability, ref szUnused);
+                                                    sts = twainToolkit.Send("DG_CONTROL", "DAT_CAPABILITY", "MSG_GETCURRENT", ref szCapability, ref szStatus);
                                                     if (sts != TWAINCSToolkit.STS.SUCCESS)
                                                     {
                                                         this.snString = "N/A";
@@ -373,7 +373,7 @@ namespace WebScanCapture
                                                 }
                                                 else
                                                 {
-                                                    MessageBox.Show("Could not enable autobright. sts=" + sts + " -- szStatus=" + szUnused);
+                                                    MessageBox.Show("Could not enable autobright. sts=" + sts + " -- szStatus=" + szStatus);
                                                     openCloseButton.Text = "Open";
                                                     setDefaultButton.Enabled = false;
                                                     settingsButton.Enabled = false;
@@ -385,7 +385,7 @@ namespace WebScanCapture
                                             }
                                             else
                                             {
-                                                MessageBox.Show("Could not enable automatic border detection. sts=" + sts + " -- szStatus=" + szUnused);
+                                                MessageBox.Show("Could not enable automatic border detection. sts=" + sts + " -- szStatus=" + szStatus);
                                                 openCloseButton.Text = "Open";
                                                 setDefaultButton.Enabled = false;
                                                 settingsButton.Enabled = false;
@@ -397,7 +397,7 @@ namespace WebScanCapture
                                         }
                                         else
                                         {
-                                            MessageBox.Show("Could not set the bit depth. sts=" + sts + " -- szStatus=" + szUnused);
+                                            MessageBox.Show("Could not set the bit depth. sts=" + sts + " -- szStatus=" + szStatus);
                                             openCloseButton.Text = "Open";
                                             setDefaultButton.Enabled = false;
                                             settingsButton.Enabled = false;
@@ -409,7 +409,7 @@ namespace WebScanCapture
                                     }
                                     else
                                     {
-                                        MessageBox.Show("Could not set the Automatic Deskew capability. sts=" + sts + " -- szStatus=" + szUnused);
+                                        MessageBox.Show("Could not set the Automatic Deskew capability. sts=" + sts + " -- szStatus=" + szStatus);
                                         openCloseButton.Text = "Open";
                                         setDefaultButton.Enabled = false;
                                         settingsButton.Enabled = false;
@@ -421,7 +421,7 @@ namespace WebScanCapture
                                 }
                                 else
                                 {
-                                    MessageBox.Show("Could not set the pixel type. sts=" + sts + " -- szStatus=" + szUnused);
+                                    MessageBox.Show("Could not set the pixel type. sts=" + sts + " -- szStatus=" + szStatus);
                                     openCloseButton.Text = "Open";
                                     setDefaultButton.Enabled = false;
                                     settingsButton.Enabled = false;
@@ -433,7 +433,7 @@ namespace WebScanCapture
                             }
                             else
                             {
-                                MessageBox.Show("Could not set the Y-Resolution. sts=" + sts + " -- szStatus=" + szUnused);
+                                MessageBox.Show("Could not set the Y-Resolution. sts=" + sts + " -- szStatus=" + szStatus);
                                 openCloseButton.Text = "Open";
                                 setDefaultButton.Enabled = false;
                                 settingsButton.Enabled = false;
@@ -445,7 +445,7 @@ namespace WebScanCapture
                         }
                         else
                         {
-                            MessageBox.Show("Could not set the X-Resolution. sts=" + sts + " -- szStatus=" + szUnused);
+                            MessageBox.Show("Could not set the X-Resolution. sts=" + sts + " -- szStatus=" + szStatus);
                             openCloseButton.Text = "Open";
                             setDefaultButton.Enabled = false;
                             settingsButton.Enabled = false;
@@ -457,7 +457,7 @@ namespace WebScanCapture
                     }
                     else
                     {
-                        MessageBox.Show("Could not set the Automatic Deskew capability. sts=" + sts + " -- szStatus=" + szUnused);
+                        MessageBox.Show("Could not set the Automatic Deskew capability. sts=" + sts + " -- szStatus=" + szStatus);
                         openCloseButton.Text = "Open";
                         setDefaultButton.Enabled = false;
                         settingsButton.Enabled = false;
