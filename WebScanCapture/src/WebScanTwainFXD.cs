@@ -8,6 +8,7 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Reflection;
 using TwainCsToolKit;
+using TwainInterFace;
 using CropImageControl;
 
 namespace WebScanCapture
@@ -123,7 +124,7 @@ namespace WebScanCapture
                 // On failure the host receives both a scan error (code 200) and a failed init
                 // notice, and then the form closes.
                 ScanErrorEventArgs err = new ScanErrorEventArgs();
-                err.m_nErr = 200;
+                err.m_nErr = (Int64)ScanError.SCAN_ERR_INIT_FAILED;
                 err.m_strError = "Initialize Error: " + ex.Message;
                 WebScanCaptureMain.OnScanError(this, err);
                 InitializeCompleteEventArgs omsg = new InitializeCompleteEventArgs();
