@@ -20,7 +20,7 @@ namespace WebScanCapture
             this.scanButton = new System.Windows.Forms.Button();
             this.backImgPictureBox = new System.Windows.Forms.PictureBox();
             this.frontImgPictureBox = new System.Windows.Forms.PictureBox();
-            this.twainDevicesLabel = new System.Windows.Forms.Label();
+            this.wiaDevicesLabel = new System.Windows.Forms.Label();
             this.scanSetGroupBox = new System.Windows.Forms.GroupBox();
             this.orientLandRadioButton = new System.Windows.Forms.RadioButton();
             this.orientPortRadioButton = new System.Windows.Forms.RadioButton();
@@ -104,14 +104,14 @@ namespace WebScanCapture
             this.frontImgPictureBox.TabIndex = 58;
             this.frontImgPictureBox.TabStop = false;
             // 
-            // twainDevicesLabel
+            // wiaDevicesLabel
             // 
-            this.twainDevicesLabel.AutoSize = true;
-            this.twainDevicesLabel.Location = new System.Drawing.Point(17, 30);
-            this.twainDevicesLabel.Name = "twainDevicesLabel";
-            this.twainDevicesLabel.Size = new System.Drawing.Size(91, 17);
-            this.twainDevicesLabel.TabIndex = 11;
-            this.twainDevicesLabel.Text = "WIA Devices:";
+            this.wiaDevicesLabel.AutoSize = true;
+            this.wiaDevicesLabel.Location = new System.Drawing.Point(17, 30);
+            this.wiaDevicesLabel.Name = "wiaDevicesLabel";
+            this.wiaDevicesLabel.Size = new System.Drawing.Size(91, 17);
+            this.wiaDevicesLabel.TabIndex = 11;
+            this.wiaDevicesLabel.Text = "WIA Devices:";
             // 
             // scanSetGroupBox
             // 
@@ -123,7 +123,7 @@ namespace WebScanCapture
             this.scanSetGroupBox.Controls.Add(this.scanSizeHeightTextBox);
             this.scanSetGroupBox.Controls.Add(this.heightLabel1);
             this.scanSetGroupBox.Controls.Add(this.widthLabel1);
-            this.scanSetGroupBox.Controls.Add(this.twainDevicesLabel);
+            this.scanSetGroupBox.Controls.Add(this.wiaDevicesLabel);
             this.scanSetGroupBox.Controls.Add(this.wiaDevicesComboBox);
             this.scanSetGroupBox.Controls.Add(this.openCloseButton);
             this.scanSetGroupBox.Controls.Add(this.scanSizeLabel);
@@ -373,7 +373,7 @@ namespace WebScanCapture
         private System.Windows.Forms.Button scanButton;
         private System.Windows.Forms.PictureBox backImgPictureBox;
         private System.Windows.Forms.PictureBox frontImgPictureBox;
-        private System.Windows.Forms.Label twainDevicesLabel;
+        private System.Windows.Forms.Label wiaDevicesLabel;
         private System.Windows.Forms.GroupBox scanSetGroupBox;
         private System.Windows.Forms.ComboBox wiaDevicesComboBox;
         private System.Windows.Forms.Button openCloseButton;
