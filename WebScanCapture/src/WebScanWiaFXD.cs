@@ -303,8 +303,7 @@ namespace WebScanCapture
                         // follow the orientation.
                         if (noError && this.orientPortRadioButton.Checked) {
                             decimal temp = this.scanSizeX;
-                            decimal stmp = this.scanSizeY;
-                            this.scanSizeX = stmp;
+                            this.scanSizeX = this.scanSizeY;
                             this.scanSizeY = temp;
                         }
 
