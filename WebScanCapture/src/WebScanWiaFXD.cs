@@ -231,8 +231,8 @@ namespace WebScanCapture
 
                             // Read from a copy of the file's bytes, so the file is not kept open
                             // for as long as the Image lives.
-                            Image theOtherImg = Image.FromStream(new MemoryStream(File.ReadAllBytes(openFileDialog1.FileName)));
-                            this.cropImageControl1.SetImage(theOtherImg);
+                            Image img = Image.FromStream(new MemoryStream(File.ReadAllBytes(openFileDialog1.FileName)));
+                            this.cropImageControl1.SetImage(img);
                             this.isFrontImg = true;
                         }
 
@@ -255,8 +255,8 @@ namespace WebScanCapture
                                 this.backFormat = ImageFormat.Tiff;
                             }
 
-                            Image theOtherImg = Image.FromStream(new MemoryStream(File.ReadAllBytes(openFileDialog1.FileName)));
-                            this.cropImageControl1.SetImage(theOtherImg);
+                            Image img = Image.FromStream(new MemoryStream(File.ReadAllBytes(openFileDialog1.FileName)));
+                            this.cropImageControl1.SetImage(img);
                             this.isFrontImg = false;
 
                         }
