@@ -8,6 +8,7 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Reflection;
 using TwainCsToolKit;
+using TwainInterFace;
 using CropImageControl;
 
 namespace WebScanCapture
@@ -123,7 +124,7 @@ namespace WebScanCapture
                 // On failure the host receives both a scan error (code 200) and a failed init
                 // notice, and then the form closes.
                 ScanErrorEventArgs err = new ScanErrorEventArgs();
-                err.m_nErr = 200;
+                err.m_nErr = (Int64)ScanError.SCAN_ERR_INIT_FAILED;
                 err.m_strError = "Initialize Error: " + ex.Message;
                 WebScanCaptureMain.OnScanError(this, err);
                 InitializeCompleteEventArgs omsg = new InitializeCompleteEventArgs();
@@ -145,13 +146,13 @@ namespace WebScanCapture
                 try
                 {
                     // Get the selected TWAIN driver identity
-                    string szIdentity = (string)identityList[(int)twainDevicesComboBox.SelectedIndex];
+                    string szIdentity = identityList[twainDevicesComboBox.SelectedIndex];
 
                     // Open the TWAIN source
-                    string szUnused = "";
+                    string szStatus = "";
                     // Opening the source must succeed before any capability can be set. szIdentity
                     // may be rewritten by the toolkit.
-                    TWAINCSToolkit.STS sts = twainToolkit.Send("DG_CONTROL", "DAT_IDENTITY", "MSG_OPENDS", ref szIdentity, ref szUnused);
+                    TWAINCSToolkit.STS sts = twainToolkit.Send("DG_CONTROL", "DAT_IDENTITY", "MSG_OPENDS", ref szIdentity, ref szStatus);
                     if (sts != TWAINCSToolkit.STS.SUCCESS)
                     {
                         MessageBox.Show("Unable to open scanner (it is turned on and plugged in?)");
@@ -160,14 +161,14 @@ namespace WebScanCapture
                     }
 
                     // Set the transfer method
-                    szUnused = "";
+                    szStatus = "";
                     // Capability strings are CSV: name, container, item type, value. Value 2 is
                     // TWSX_MEMORY, the memory transfer named in the message below.
                     string szCapability = "ICAP_XFERMECH,TWON_ONEVALUE,TWTY_UINT16,2";
-                    sts = twainToolkit.Send("DG_CONTROL", "DAT_CAPABILITY", "MSG_SET", ref szCapability, ref szUnused);
+                    sts = twainToolkit.Send("DG_CONTROL", "DAT_CAPABILITY", "MSG_SET", ref szCapability, ref szStatus);
                     if (sts != TWAINCSToolkit.STS.SUCCESS)
                     {
-                        MessageBox.Show("Could not set the memory transfer mechanism. sts=" + sts + " -- szStatus=" + szUnused);
+                        MessageBox.Show("Could not set the memory transfer mechanism. sts=" + sts + " -- szStatus=" + szStatus);
                         openCloseButton.Text = "Open";
                         setDefaultButton.Enabled = false;
                         settingsButton.Enabled = false;
@@ -178,12 +179,12 @@ namespace WebScanCapture
                     }
 
                     // Don't display TWAIN indicators
-                    szUnused = "";
+                    szStatus = "";
                     szCapability = "CAP_INDICATORS,TWON_ONEVALUE,TWTY_BOOL,0";
-                    sts = twainToolkit.Send("DG_CONTROL", "DAT_CAPABILITY", "MSG_SET", ref szCapability, ref szUnused);
+                    sts = twainToolkit.Send("DG_CONTROL", "DAT_CAPABILITY", "MSG_SET", ref szCapability, ref szStatus);
                     if (sts != TWAINCSToolkit.STS.SUCCESS)
                     {
-                        MessageBox.Show("Could not set the indicator capability. sts=" + sts + " -- szStatus=" + szUnused);
+                        MessageBox.Show("Could not set the indicator capability. sts=" + sts + " -- szStatus=" + szStatus);
                         openCloseButton.Text = "Open";
                         setDefaultButton.Enabled = false;
                         settingsButton.Enabled = false;
@@ -203,65 +204,65 @@ namespace WebScanCapture
                     //      the Documate 262 only does 1-bit B&W.
                     //   5) Enable Automatic Border Detection.
                     //   6) Enable Autobright.
-                    szUnused = "";
+                    szStatus = "";
                     szCapability = "ICAP_AUTOMATICDESKEW,TWON_ONEVALUE,TWTY_BOOL,1";
-                    sts = twainToolkit.Send("DG_CONTROL", "DAT_CAPABILITY", "MSG_SET", ref szCapability, ref szUnused);
+                    sts = twainToolkit.Send("DG_CONTROL", "DAT_CAPABILITY", "MSG_SET", ref szCapability, ref szStatus);
 
                     // Each setting runs only if the one before it returned SUCCESS or
                     // CAPUNSUPPORTED, so a driver that lacks a feature still opens. Any other
                     // status stops the chain, shows a message and returns.
                     if (sts == TWAINCSToolkit.STS.SUCCESS || sts == TWAINCSToolkit.STS.CAPUNSUPPORTED)
                     {
-                        szUnused = "";
+                        szStatus = "";
                         szCapability = "ICAP_XRESOLUTION,TWON_ONEVALUE,TWTY_FIX32,200";
-                        sts = twainToolkit.Send("DG_CONTROL", "DAT_CAPABILITY", "MSG_SET", ref szCapability, ref szUnused);
+                        sts = twainToolkit.Send("DG_CONTROL", "DAT_CAPABILITY", "MSG_SET", ref szCapability, ref szStatus);
 
                         if (sts == TWAINCSToolkit.STS.SUCCESS || sts == TWAINCSToolkit.STS.CAPUNSUPPORTED)
                         {
-                            szUnused = "";
+                            szStatus = "";
                             szCapability = "ICAP_YRESOLUTION,TWON_ONEVALUE,TWTY_FIX32,200";
-                            sts = twainToolkit.Send("DG_CONTROL", "DAT_CAPABILITY", "MSG_SET", ref szCapability, ref szUnused);
+                            sts = twainToolkit.Send("DG_CONTROL", "DAT_CAPABILITY", "MSG_SET", ref szCapability, ref szStatus);
 
                             if (sts == TWAINCSToolkit.STS.SUCCESS || sts == TWAINCSToolkit.STS.CAPUNSUPPORTED)
                             {
-                                szUnused = "";
+                                szStatus = "";
                                 // Value 1 is TWPT_GRAY in the TWAIN pixel-type table.
                                 szCapability = "ICAP_PIXELTYPE,TWON_ONEVALUE,TWTY_UINT16,1";
-                                sts = twainToolkit.Send("DG_CONTROL", "DAT_CAPABILITY", "MSG_SET", ref szCapability, ref szUnused);
+                                sts = twainToolkit.Send("DG_CONTROL", "DAT_CAPABILITY", "MSG_SET", ref szCapability, ref szStatus);
 
                                 if (sts == TWAINCSToolkit.STS.SUCCESS || sts == TWAINCSToolkit.STS.CAPUNSUPPORTED)
                                 {
-                                    szUnused = "";
+                                    szStatus = "";
                                     szCapability = "ICAP_AUTOMATICDESKEW,TWON_ONEVALUE,TWTY_BOOL,1";
-                                    sts = twainToolkit.Send("DG_CONTROL", "DAT_CAPABILITY", "MSG_SET", ref szCapability, ref szUnused);
+                                    sts = twainToolkit.Send("DG_CONTROL", "DAT_CAPABILITY", "MSG_SET", ref szCapability, ref szStatus);
 
                                     if (sts == TWAINCSToolkit.STS.SUCCESS || sts == TWAINCSToolkit.STS.CAPUNSUPPORTED)
                                     {
-                                        szUnused = "";
+                                        szStatus = "";
                                         szCapability = "ICAP_BITDEPTH,TWON_ONEVALUE,TWTY_UINT16,8";
-                                        sts = twainToolkit.Send("DG_CONTROL", "DAT_CAPABILITY", "MSG_SET", ref szCapability, ref szUnused);
+                                        sts = twainToolkit.Send("DG_CONTROL", "DAT_CAPABILITY", "MSG_SET", ref szCapability, ref szStatus);
 
                                         if (sts == TWAINCSToolkit.STS.SUCCESS || sts == TWAINCSToolkit.STS.CAPUNSUPPORTED)
                                         {
-                                            szUnused = "";
+                                            szStatus = "";
                                             szCapability = "ICAP_AUTOMATICBORDERDETECTION,TWON_ONEVALUE,TWTY_BOOL,1";
-                                            sts = twainToolkit.Send("DG_CONTROL", "DAT_CAPABILITY", "MSG_SET", ref szCapability, ref szUnused);
+                                            sts = twainToolkit.Send("DG_CONTROL", "DAT_CAPABILITY", "MSG_SET", ref szCapability, ref szStatus);
 
                                             if (sts == TWAINCSToolkit.STS.SUCCESS || sts == TWAINCSToolkit.STS.CAPUNSUPPORTED)
                                             {
-                                                szUnused = "";
+                                                szStatus = "";
                                                 szCapability = "ICAP_AUTOBRIGHT,TWON_ONEVALUE,TWTY_BOOL,1";
-                                                sts = twainToolkit.Send("DG_CONTROL", "DAT_CAPABILITY", "MSG_SET", ref szCapability, ref szUnused);
+                                                sts = twainToolkit.Send("DG_CONTROL", "DAT_CAPABILITY", "MSG_SET", ref szCapability, ref szStatus);
 
                                                 if (sts == TWAINCSToolkit.STS.SUCCESS || sts == TWAINCSToolkit.STS.CAPUNSUPPORTED)
                                                 {
                                                     // Check the TWAIN driver's duplex capability
-                                                    szUnused = "";
+                                                    szStatus = "";
                                                     szCapability = "CAP_DUPLEX";
                                                     // MSG_GETCURRENT replaces szCapability with the
                                                     // current value as CSV, and the last field holds the
                                                     // value.
-                                                    sts = twainToolkit.Send("DG_CONTROL", "DAT_CAPABILITY", "MSG_GETCURRENT", ref szCapability, ref szUnused);
+                                                    sts = twainToolkit.Send("DG_CONTROL", "DAT_CAPABILITY", "MSG_GETCURRENT", ref szCapability, ref szStatus);
 
                                                     if (sts == TWAINCSToolkit.STS.CAPUNSUPPORTED)
                                                     {
@@ -298,7 +299,7 @@ namespace WebScanCapture
                                                     }
                                                     else
                                                     {
-                                                        MessageBox.Show("Could not set the indicator capability. sts=" + sts + " -- szStatus=" + szUnused);
+                                                        MessageBox.Show("Could not set the indicator capability. sts=" + sts + " -- szStatus=" + szStatus);
                                                         openCloseButton.Text = "Open";
                                                         setDefaultButton.Enabled = false;
                                                         settingsButton.Enabled = false;
@@ -322,11 +323,11 @@ namespace WebScanCapture
                                                     this.apiVerString = tokens[5];
 
                                                     // Get the serial number...
-                                                    szUnused = "";
+                                                    szStatus = "";
                                                     szCapability = "CAP_SERIALNUMBER";
                                                     // If the serial number query fails, "N/A" is
                                                     // reported. Otherwise the last CSV field is used.
-                                                    sts = twainToolkit.Send("DG_CONTROL", "DAT_CAPABILITY", "MSG_GETCURRENT", ref szCapability, ref szUnused);
+                                                    sts = twainToolkit.Send("DG_CONTROL", "DAT_CAPABILITY", "MSG_GETCURRENT", ref szCapability, ref szStatus);
                                                     if (sts != TWAINCSToolkit.STS.SUCCESS)
                                                     {
                                                         this.snString = "N/A";
@@ -373,7 +374,7 @@ namespace WebScanCapture
                                                 }
                                                 else
                                                 {
-                                                    MessageBox.Show("Could not enable autobright. sts=" + sts + " -- szStatus=" + szUnused);
+                                                    MessageBox.Show("Could not enable autobright. sts=" + sts + " -- szStatus=" + szStatus);
                                                     openCloseButton.Text = "Open";
                                                     setDefaultButton.Enabled = false;
                                                     settingsButton.Enabled = false;
@@ -385,7 +386,7 @@ namespace WebScanCapture
                                             }
                                             else
                                             {
-                                                MessageBox.Show("Could not enable automatic border detection. sts=" + sts + " -- szStatus=" + szUnused);
+                                                MessageBox.Show("Could not enable automatic border detection. sts=" + sts + " -- szStatus=" + szStatus);
                                                 openCloseButton.Text = "Open";
                                                 setDefaultButton.Enabled = false;
                                                 settingsButton.Enabled = false;
@@ -397,7 +398,7 @@ namespace WebScanCapture
                                         }
                                         else
                                         {
-                                            MessageBox.Show("Could not set the bit depth. sts=" + sts + " -- szStatus=" + szUnused);
+                                            MessageBox.Show("Could not set the bit depth. sts=" + sts + " -- szStatus=" + szStatus);
                                             openCloseButton.Text = "Open";
                                             setDefaultButton.Enabled = false;
                                             settingsButton.Enabled = false;
@@ -409,7 +410,7 @@ namespace WebScanCapture
                                     }
                                     else
                                     {
-                                        MessageBox.Show("Could not set the Automatic Deskew capability. sts=" + sts + " -- szStatus=" + szUnused);
+                                        MessageBox.Show("Could not set the Automatic Deskew capability. sts=" + sts + " -- szStatus=" + szStatus);
                                         openCloseButton.Text = "Open";
                                         setDefaultButton.Enabled = false;
                                         settingsButton.Enabled = false;
@@ -421,7 +422,7 @@ namespace WebScanCapture
                                 }
                                 else
                                 {
-                                    MessageBox.Show("Could not set the pixel type. sts=" + sts + " -- szStatus=" + szUnused);
+                                    MessageBox.Show("Could not set the pixel type. sts=" + sts + " -- szStatus=" + szStatus);
                                     openCloseButton.Text = "Open";
                                     setDefaultButton.Enabled = false;
                                     settingsButton.Enabled = false;
@@ -433,7 +434,7 @@ namespace WebScanCapture
                             }
                             else
                             {
-                                MessageBox.Show("Could not set the Y-Resolution. sts=" + sts + " -- szStatus=" + szUnused);
+                                MessageBox.Show("Could not set the Y-Resolution. sts=" + sts + " -- szStatus=" + szStatus);
                                 openCloseButton.Text = "Open";
                                 setDefaultButton.Enabled = false;
                                 settingsButton.Enabled = false;
@@ -445,7 +446,7 @@ namespace WebScanCapture
                         }
                         else
                         {
-                            MessageBox.Show("Could not set the X-Resolution. sts=" + sts + " -- szStatus=" + szUnused);
+                            MessageBox.Show("Could not set the X-Resolution. sts=" + sts + " -- szStatus=" + szStatus);
                             openCloseButton.Text = "Open";
                             setDefaultButton.Enabled = false;
                             settingsButton.Enabled = false;
@@ -457,7 +458,7 @@ namespace WebScanCapture
                     }
                     else
                     {
-                        MessageBox.Show("Could not set the Automatic Deskew capability. sts=" + sts + " -- szStatus=" + szUnused);
+                        MessageBox.Show("Could not set the Automatic Deskew capability. sts=" + sts + " -- szStatus=" + szStatus);
                         openCloseButton.Text = "Open";
                         setDefaultButton.Enabled = false;
                         settingsButton.Enabled = false;
@@ -506,7 +507,7 @@ namespace WebScanCapture
             try
             {
                 // Set the selected identity as default
-                string szIdentity = (string)identityList[twainDevicesComboBox.SelectedIndex];
+                string szIdentity = identityList[twainDevicesComboBox.SelectedIndex];
                 string szUnused = "";
                 twainToolkit.Send("DG_CONTROL", "DAT_IDENTITY", "MSG_SET", ref szIdentity, ref szUnused);
                 MessageBox.Show("\"" + twainDevicesComboBox.Text + "\" is now the default TWAIN device.");
