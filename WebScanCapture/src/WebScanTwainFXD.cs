@@ -8,7 +8,6 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Reflection;
 using TwainCsToolKit;
-using TwainInterFace;
 using CropImageControl;
 
 namespace WebScanCapture
@@ -124,7 +123,7 @@ namespace WebScanCapture
                 // On failure the host receives both a scan error (code 200) and a failed init
                 // notice, and then the form closes.
                 ScanErrorEventArgs err = new ScanErrorEventArgs();
-                err.m_nErr = (Int64)ScanError.SCAN_ERR_INIT_FAILED;
+                err.m_nErr = (Int64)GlobalObjects.WSErrorTypes.ET_GEN_INITIALIZE;
                 err.m_strError = "Initialize Error: " + ex.Message;
                 WebScanCaptureMain.OnScanError(this, err);
                 InitializeCompleteEventArgs omsg = new InitializeCompleteEventArgs();

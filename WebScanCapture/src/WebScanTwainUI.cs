@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using TwainCsToolKit;
-using TwainInterFace;
 using System.Reflection;
 using System.Drawing.Imaging;
 using System.IO;
@@ -92,7 +91,7 @@ namespace WebScanCapture
                 if (szIds == null)
                 {
                     ScanErrorEventArgs a_scanError = new ScanErrorEventArgs();
-                    a_scanError.m_nErr = (Int64)ScanError.SCAN_ERR_INIT_FAILED;
+                    a_scanError.m_nErr = (Int64)GlobalObjects.WSErrorTypes.ET_GEN_INITIALIZE;
                     a_scanError.m_strError = "Initialize Error: No TWAIN drivers are installed.";
                     WebScanCaptureMain.OnScanError(this, a_scanError);
 
@@ -132,7 +131,7 @@ namespace WebScanCapture
             catch (Exception ex)
             {
                 ScanErrorEventArgs a_scanError = new ScanErrorEventArgs();
-                a_scanError.m_nErr = (Int64)ScanError.SCAN_ERR_INIT_FAILED;
+                a_scanError.m_nErr = (Int64)GlobalObjects.WSErrorTypes.ET_GEN_INITIALIZE;
                 a_scanError.m_strError = "Initialize Error: " + ex.Message;
                 WebScanCaptureMain.OnScanError(this, a_scanError);
 

@@ -86,7 +86,7 @@ namespace WebScanCapture
                 // On failure the host receives both a scan error (code 200) and a failed init
                 // notice, and then the form closes.
                 ScanErrorEventArgs err = new ScanErrorEventArgs();
-                err.m_nErr = 200;
+                err.m_nErr = (Int64)GlobalObjects.WSErrorTypes.ET_GEN_INITIALIZE;
                 err.m_strError = "Initialize Error: " + ex.Message;
                 WebScanCaptureMain.OnScanError(this, err);
                 InitializeCompleteEventArgs omsg = new InitializeCompleteEventArgs();
